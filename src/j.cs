@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class j : MonoBehaviour
+{
+    public GameObject obj;
+
+    public Array building;
+
+    public j()
+    {
+        this.building = new Array();
+    }
+
+    public override void Main()
+    {
+    }
+
+    public override void Start()
+    {
+        // Places 20 copies along Z, 80.1 units apart, from 0 to about 1522.
+        for (int i = 0; (i < 20); i++)
+        {
+            this.building[i] = UnityEngine.Object.Instantiate<GameObject>(this.obj, new Vector3(((float) 0), ((float) 0), ((float) (i * 80.1f))), Quaternion.identity);
+        }
+    }
+
+    // Update is called once per frame
+    public override void Update()
+    {
+    }
+}
