@@ -24,7 +24,7 @@ private Material curMat;
 private GameMaterials GameMatComp;
 
 
-public override void Start () {
+public virtual void Start () {
 nowTime=UnityEngine.Time.time;
 poly=UnityEngine.GameObject.Find("Decal");
 cityColLerp=0;
@@ -53,7 +53,7 @@ CreateHologram(mainContComponent.holoMatSkulls, UnityEngine.Time.timeSinceLevelL
 
 }
 
-public override void Update () {
+public virtual void Update () {
 nowTime=UnityEngine.Time.time;
 
 // While the game is paused nothing advances, but the timers still follow real game time.
@@ -61,7 +61,7 @@ if(!StaticVariables.paused) AccelerationEffect();
 
 }
 
-public override void AccelerationEffect () {
+public virtual void AccelerationEffect () {
 if (this.flagABMusicStart == 0) {
 
             // During the first 3 seconds progress goes from 1 down to 0, so the main music fades
@@ -164,7 +164,7 @@ if (this.flagABMusicStart == 0) {
 /// Spawns two mirrored copies of the decal on Bone2, one at +27.5 on Y and one at -27.5, and passes
 /// both the same timing values.
 /// </summary>
-public override void CreateHologram(Material mat, float st, float sp, float sst) {
+public virtual void CreateHologram(Material mat, float st, float sp, float sst) {
 
             GameObject decalPoly1 = UnityEngine.Object.Instantiate<GameObject>(poly, new Vector3(0.0f, 0.0f, 0.0f), UnityEngine.Quaternion.identity);
             decalPoly1.transform.localScale=new Vector3(56, 14, 14);
@@ -200,5 +200,5 @@ public override void CreateHologram(Material mat, float st, float sp, float sst)
 
 
 
-public override void Main () {}
+public virtual void Main () {}
 }

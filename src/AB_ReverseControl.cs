@@ -24,7 +24,7 @@ private Material curMat;
 	private GameMaterials GameMatComp;
 
 
-public override void Start () {
+public virtual void Start () {
 nowTime=UnityEngine.Time.time;
 
 poly=UnityEngine.GameObject.Find("Decal");
@@ -53,7 +53,7 @@ flagABMusicStop = 0;
 this.GameMatComp = (GameMaterials)UnityEngine.GameObject.Find("MAIN_CONTROLLER").GetComponent("GameMaterials");
 }
 
-public override void Update () {
+public virtual void Update () {
 nowTime=UnityEngine.Time.time;
 // Unlike the acceleration effect, this one keeps running while the game is paused.
 ReverseControl();
@@ -61,7 +61,7 @@ ReverseControl();
 }
 
 
-public override void ReverseControl () {
+public virtual void ReverseControl () {
 
 // Same fade as the acceleration effect: progress goes from 1 to 0 over the first 3 seconds.
 if (this.flagABMusicStart == 0) {
@@ -159,7 +159,7 @@ if (this.flagABMusicStart == 0) {
 /// <summary>
 /// Spawns two mirrored decal copies under Bone2 that share the same timing values.
 /// </summary>
-public override void CreateHologram(Material mat, float st, float sp, float sst) {
+public virtual void CreateHologram(Material mat, float st, float sp, float sst) {
 
             GameObject decalPoly1 = UnityEngine.Object.Instantiate<GameObject>(poly, new Vector3(0.0f, 0.0f, 0.0f), UnityEngine.Quaternion.identity);
             decalPoly1.transform.localScale=new Vector3(56, 14, 14);
@@ -194,5 +194,5 @@ public override void CreateHologram(Material mat, float st, float sp, float sst)
 
 
 
-public override void Main () {}
+public virtual void Main () {}
 }

@@ -15,12 +15,12 @@ public static int firstRunMenu;
 public static float timer;
 public static bool timerInit;
 
-public override void Start () {
+public virtual void Start () {
 	}
 
 // Update is called once per frame
-public override void Update () {
+public virtual void Update () {
 }
 
-public override void Main () {}
+public virtual void Main () {}
 }

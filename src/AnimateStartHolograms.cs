@@ -13,7 +13,7 @@ private GameObject left;
 private GameObject center;
 private GameObject right;
 
-public override void Start () {
+public virtual void Start () {
 // Random delays of 0.1 to 0.3 seconds stagger the centre and right panels.
 wait1=UnityEngine.Random.Range(0.1f,0.3f);
 wait2=UnityEngine.Random.Range(0.1f,0.3f);
@@ -26,7 +26,7 @@ right=UnityEngine.GameObject.Find("StartHolograms/HoloRight");
 }
 
 
-public override void Update () {
+public virtual void Update () {
 
 // Each panel turns 90 degrees; the left one finishes in about 0.56 seconds (1/1.8), and Lerp
 // clamps the angle once the turn is done.
@@ -42,5 +42,5 @@ if(UnityEngine.Time.time-timer-wait2>0)
 
 
 
-public override void Main () {}
+public virtual void Main () {}
 }

@@ -16,7 +16,7 @@ private float offset;
 private int framesCounter=1;
 
 
-public override void Start () {
+public virtual void Start () {
 
 // Shows one frame out of a horizontal strip of frames.
 GetComponent<Renderer>().material.mainTextureScale=new Vector2(((float) 1)/frames, ((float) 1));
@@ -28,7 +28,7 @@ oldTime=5;
 }
 
 
-public override void Update () {
+public virtual void Update () {
 
 
 if(UnityEngine.Time.timeSinceLevelLoad>=oldTime)
@@ -49,5 +49,5 @@ if(UnityEngine.Time.timeSinceLevelLoad>=oldTime)
 
 }
 
-public override void Main () {}
+public virtual void Main () {}
 }

@@ -17,7 +17,7 @@ private int framesCounter;
 
 
 
-public override void Start () {
+public virtual void Start () {
 
 vecOffset=new Vector2(0.5f, 0.5f);
 // The texture is a 2x2 grid of frames, each frame half the width and half the height.
@@ -29,7 +29,7 @@ oldTime=0.2f;
 }
 
 
-public override void Update () {
+public virtual void Update () {
 
 
 if(UnityEngine.Time.timeSinceLevelLoad>=oldTime)
@@ -53,5 +53,5 @@ if(UnityEngine.Time.timeSinceLevelLoad>=oldTime)
 
 }
 
-public override void Main () {}
+public virtual void Main () {}
 }

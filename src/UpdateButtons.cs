@@ -14,15 +14,15 @@ public GUIStyle Options;
 public GUIStyle Exit;
 
 
-public override void Start () {
+public virtual void Start () {
 
 }
 
-public override void Update () {
+public virtual void Update () {
 
 }
 
-public override void OnGUI()
+public virtual void OnGUI()
 {
 	var buttonWidth = 3.04761f;
 	var buttonHeight = 10.28571f;
@@ -66,5 +66,5 @@ public override void OnGUI()
 
 
 
-public override void Main () {}
+public virtual void Main () {}
 }

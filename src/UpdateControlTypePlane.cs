@@ -10,7 +10,7 @@ private float alpha;
 
 public int hide;
 
-public override void Start () {
+public virtual void Start () {
 
 
 
@@ -22,7 +22,7 @@ float alpha = 1.0f;
 Color c = GetComponent<Renderer>().material.color; c.a = alpha;  GetComponent<Renderer>().material.color = c; 
 }
 
-public override void Update () {
+public virtual void Update () {
 
 // The plane stays fully opaque for the first five seconds, then fades out over one second.
 if(UnityEngine.Time.time-timer>5)
@@ -47,5 +47,5 @@ if(alpha<0)
 
 
 
-public override void Main () {}
+public virtual void Main () {}
 }

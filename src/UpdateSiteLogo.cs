@@ -7,14 +7,14 @@ using UnityEngine.Events;
 
 public GUIStyle velvaVanBTN;
 
-public override void Start () {
+public virtual void Start () {
 
 }
 
-public override void Update () {
+public virtual void Update () {
 } 
 
-public override void OnGUI()
+public virtual void OnGUI()
 {	
     // Positions are laid out on a 1280x720 reference and scaled to the screen; the link is drawn
     // only while the flag is 0.
@@ -27,7 +27,7 @@ public override void OnGUI()
 /// Draws a texture button by hand; wsRect insets the hit area on each side, in reference pixels.
 /// Returns true on the frame the left button is released inside.
 /// </summary>
-public override bool Button(UnityEngine.Rect tempRect, UnityEngine.GUIStyle style, UnityEngine.Rect wsRect) {
+public virtual bool Button(UnityEngine.Rect tempRect, UnityEngine.GUIStyle style, UnityEngine.Rect wsRect) {
                 UnityEngine.Texture temp = style.normal.background;
                 bool result = false;
                 UnityEngine.Vector2 mousePos = UnityEngine.Input.mousePosition;
@@ -57,5 +57,5 @@ public override bool Button(UnityEngine.Rect tempRect, UnityEngine.GUIStyle styl
                 UnityEngine.GUI.DrawTexture(tempRect, temp);
                 return result;}
 
-public override void Main () {}
+public virtual void Main () {}
 }

@@ -11,7 +11,7 @@ private float startScale;
 private float endScale;
 
 
-public override void Start () {
+public virtual void Start () {
 startAng=transform.eulerAngles.x;
 endAng=startAng+180;
 startScale = transform.localScale.y;
@@ -19,7 +19,7 @@ endScale=0;
 
 }
 
-public override void Update () {
+public virtual void Update () {
 // The Y scale follows world height: zero at y=0, full size from y=0.5 upward, because Lerp clamps
 // t to 0..1.
 Vector3 scale = transform.localScale; scale.y=Mathf.Lerp(endScale, startScale, transform.position.y*2); transform.localScale = scale;
@@ -28,5 +28,5 @@ Vector3 scale = transform.localScale; scale.y=Mathf.Lerp(endScale, startScale, t
 
 
 
-public override void Main () {}
+public virtual void Main () {}
 }

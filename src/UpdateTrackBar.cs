@@ -63,7 +63,7 @@ private GameObject tempHitObject;
 public GameObject statsBackBTN;
 public GameObject infoBackBTN;
 
-public override void Start () {
+public virtual void Start () {
 
 
 // Saved levels run 0 to 8. Width, offset and texture tiling scale together, so level 8 gives scale
@@ -106,5 +106,5 @@ if(ControlTypeValue==1) ControlTypePlain.GetComponent<Renderer>().material=contr
 
 
 
-public override void Main () {}
+public virtual void Main () {}
 }

@@ -13,11 +13,11 @@ public class j : MonoBehaviour
         this.building = new Array();
     }
 
-    public override void Main()
+    public virtual void Main()
     {
     }
 
-    public override void Start()
+    public virtual void Start()
     {
         // Places 20 copies along Z, 80.1 units apart, from 0 to about 1522.
         for (int i = 0; (i < 20); i++)
@@ -27,7 +27,7 @@ public class j : MonoBehaviour
     }
 
     // Update is called once per frame
-    public override void Update()
+    public virtual void Update()
     {
     }
 }

@@ -20,17 +20,17 @@ public class k : MonoBehaviour
         this.colorEnd = Color.blue;
     }
 
-    public override void Main()
+    public virtual void Main()
     {
     }
 
-    public override void Start()
+    public virtual void Start()
     {
         this.speedBuildings = (StaticVariables.speed / 10);
     }
 
     // Update is called once per frame
-    public override void Update()
+    public virtual void Update()
     {
         // Moves 0.002 units per frame against the camera pivot's facing direction. The step does
         // not scale with frame time, and the pivot is looked up by name every frame.
