@@ -19,6 +19,7 @@ public class TEST : MonoBehaviour
 
     public virtual void Start()
     {
+        Text(0F, 0F, matFont, mainStr, 1F);
     }
 
     public virtual void Update()

@@ -129,6 +129,7 @@ namespace UnityEngine
                 string name = pendingScene;
                 pendingScene = null;
                 LoadScene(name);
+                Scene.FlushDestroys();
             }
             Input.EndFrame();
         }
