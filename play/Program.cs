@@ -1,5 +1,5 @@
 // Stand-in for the Unity player (not Unity itself): loads a scene, then runs the game from
-// commands typed on standard input. Usage: play [sceneMenu|sceneMain] [--prefs FILE]
+// commands typed on standard input. Usage: play [sceneMenu|sceneMain] [--prefs FILE] [--screen WxH]
 using System;
 using System.Globalization;
 using System.Threading;
@@ -15,6 +15,11 @@ public static class Program
         for (int i = 0; i < args.Length; i++)
         {
             if (args[i] == "--prefs" && i + 1 < args.Length) EngineHost.PrefsPath = args[++i];
+            else if (args[i] == "--screen" && i + 1 < args.Length)
+            {
+                string[] size = args[++i].Split('x');
+                EngineHost.SetScreen(int.Parse(size[0]), int.Parse(size[1]));
+            }
             else scene = args[i];
         }
         var shell = new Shell(Console.Out);
