@@ -66,7 +66,7 @@ public class Shell : IDisposable
                     return true;
             }
         }
-        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is InvalidCastException || e is OverflowException)
         {
             output.WriteLine("? " + line + ": " + e.Message);
             return false;

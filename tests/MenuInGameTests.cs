@@ -36,7 +36,7 @@ public class MenuInGameTests : GameTest
         string digits = Mathf.Ceil(Pref("Statistics_LastDistance") * 5).ToString();
         var glyphs = EngineHost.Draws.Where(d => d.texture == "fontNumsTex").ToArray();
         Assert.Equal(digits.Length, glyphs.Length);
-        Assert.Equal((digits[digits.Length - 1] - '0') / 10f, glyphs[0].texCoords.Value.x, 3);
+        Assert.Equal(digits.Reverse().Select(c => (c - '0') / 10f), glyphs.Select(g => g.texCoords.Value.x));
         Assert.True(Drew("restartBTN") && Drew("mainmenuBTN") && Drew("exitBTN"));
         Assert.False(Find("Main Camera/TXTDistancePivot/TXTDistance"));
         Run("click 150 680", "frames 5");
