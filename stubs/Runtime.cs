@@ -48,7 +48,7 @@ namespace UnityEngine
         public TouchPhase phase;
     }
 
-    public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32 }
+    public enum KeyCode { None = 0, Escape = 27, Space = 32 }
 
     public static class Input
     {
@@ -59,7 +59,6 @@ namespace UnityEngine
         public static Vector3 acceleration { get; internal set; }
         public static Vector3 mousePosition { get; internal set; }
         public static int touchCount { get { return touchList.Count; } }
-        public static Touch[] touches { get { return touchList.ToArray(); } }
         public static Touch GetTouch(int index) { return touchList[index]; }
 
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
@@ -138,7 +137,7 @@ namespace UnityEngine
         public static string GetString(string key) { return Values.TryGetValue(key, out var v) && v is string s ? s : ""; }
         public static void SetInt(string key, int value) { Values[key] = value; Save(); }
         public static void SetString(string key, string value) { Values[key] = value ?? ""; Save(); }
-        public static IDictionary<string, object> All { get { return Values; } }
+        internal static IDictionary<string, object> All { get { return Values; } }
 
         public static void Save()
         {
@@ -167,13 +166,8 @@ namespace UnityEngine
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
         private readonly Task<string> request;
 
-        public WWW(string url)
-        {
-            this.url = url;
-            request = client.GetStringAsync(url);
-        }
+        public WWW(string url) { request = client.GetStringAsync(url); }
 
-        public string url { get; private set; }
         public bool isDone { get { return request.IsCompleted; } }
         public string error { get { return request.IsCompleted && !request.IsCompletedSuccessfully ? (request.Exception?.InnerException?.Message ?? "failed") : null; } }
         public string text { get { return request.IsCompletedSuccessfully ? request.Result : ""; } }
