@@ -198,7 +198,6 @@ public static class Scenes
         GameObject text = Quad("GameText", Obj("TXTDistance", Obj("TXTDistancePivot", cam, 0, 2, 5)));
         text.AddComponent<TextMesh>().characterSize = 0.1f;
         Add<PositionScorePlaneInfo>(Quad("ScorePlaneInfo", text));
-        Add<HCPointsPlanePos>(Quad("HCPointsPlane", text));
 
         GameObject sky = Obj("3DSBCamPivot");
         Add<OffsetBGTexture>(Quad("Sky", sky, 0, 0, 900));
@@ -227,14 +226,23 @@ public static class Scenes
 
         // Prefabs the controller spawns from.
         GameObject polygon = Prefab("Polygon");
+        // The milestone label stands beside the track facing it, so its text runs along z.
         GameObject cong = EngineHost.MakePrefab(Obj("holoCongPrefab"));
-        Obj("Label", Obj("Pivot", cong)).AddComponent<TextMesh>();
+        GameObject pivot = Obj("Pivot", cong);
+        pivot.transform.localEulerAngles = new Vector3(0, 90, 0);
+        GameObject label = Obj("Label", pivot);
+        label.AddComponent<TextMesh>();
+        label.AddComponent<MeshRenderer>();
+        Add<HCPointsPlanePos>(Quad("HCPointsPlane", label));
+        // The controller's UpdateBonus sets each root's rotation every frame, so the spin turns a part.
         GameObject ring = Prefab("RingPrefab");
-        Add<RotateTrackRing>(ring);
+        Add<RotateTrackRing>(Quad("Ring", ring));
         GameObject portal = Prefab("Portal");
-        Add<AnimateTexturePortal>(Quad("PortalRing", portal));
+        GameObject portalRing = Quad("PortalRing", portal);
+        Add<AnimateTexturePortal>(portalRing);
         Quad("PortalInner", Quad("PortalCore", portal));
-        Add<RotatePortal>(portal);
+        Quad("PortalRingSecond", portalRing);
+        Add<RotatePortal>(portalRing);
         GameObject blackHole = Prefab("blackHole");
         Add<BlackHoleBlockCollisions>(blackHole);
         GameObject laserH = LaserStand("LaserStandHPrefab", "StandLeft", 0, "StandRight", 0, "BeamH", 1);

@@ -148,6 +148,7 @@ public class Shell : IDisposable
         {
             string detail = c is Renderer r && r.sharedMaterial != null ? " material " + r.sharedMaterial.name + " color " + r.sharedMaterial.color + " offset " + r.sharedMaterial.mainTextureOffset
                 : c is TextMesh tm ? " \"" + tm.text + "\""
+                : c is GUIText gt ? " \"" + gt.text + "\""
                 : c is Animation an ? (an.isPlaying ? " playing" : " stopped")
                 : c is AudioSource au ? (au.isPlaying ? " playing" : " stopped") + " volume " + au.volume.ToString("0.###", Inv)
                 : c is Behaviour b && !b.enabled ? " disabled" : "";

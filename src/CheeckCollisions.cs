@@ -57,8 +57,9 @@ public class CheeckCollisions : MonoBehaviour
 		
 		
 		
-		// This goes straight to gameOver with no preGameOver stage, so each new contact repeats
-		// the whole sequence.
+		// preGameOver starts LastSteps as the other crashes do; each new contact repeats the whole
+		// sequence.
+		StaticVariables.preGameOver = true;
 		StaticVariables.gameOver = true;
 	}
 	//----------------------------------------------------

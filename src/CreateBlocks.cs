@@ -17,10 +17,9 @@ public class CreateBlocks : MonoBehaviour
 
     public virtual void Start()
     {
-        // Without a template nothing is spawned; the template itself is deactivated so only the
-        // copies are seen.
+        // Without a template nothing is spawned; the template itself is deactivated after the
+        // copies are made, so only the copies are seen.
         if (!cube) return;
-        cube.SetActive(false);
         for (var i = 0; i < 6; i++)
         {
             // Ceil of a value in [-3.5, 3.5) minus 0.5 gives a lane centre from -3.5 to 3.5 in
@@ -32,6 +31,7 @@ public class CreateBlocks : MonoBehaviour
             // Block i hangs on bone 3i+2, so bones 2, 5, ..., 17 must exist.
             PositionObject((GameObject) block[i], i*3 + 2, new Vector3(0, -6, 2));
         }
+        cube.SetActive(false);
     }
 
     public virtual void PositionObject(GameObject go, int boneNumber, Vector3 vector)

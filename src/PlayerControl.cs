@@ -61,14 +61,14 @@ public class PlayerControl : MonoBehaviour {
 						posX+=(accAngle)/1.5f * ((StaticVariables.SensivityValue+1)/4.0f);
 				}
 			
-				// Swipe mode only starts a jump on a new touch while on the ground; swiping down
+				// Swipe mode starts a jump when the touch moves while on the ground; swiping down
 				// gives the lower jump.
 				if(StaticVariables.ControlTypeValue == 1 && Input.touchCount>0)
 					if(jump == 0)
 					{
 						Vector2 deltaTouchPos = Input.GetTouch(0).deltaPosition;
 		
-						if(Input.GetTouch(0).phase == TouchPhase.Began)
+						if(Input.GetTouch(0).phase == TouchPhase.Moved)
 						{
 							if(deltaTouchPos.y < 0)
 								vecY = 11;

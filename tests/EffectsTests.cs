@@ -30,9 +30,12 @@ public class EffectsTests : GameTest
         Assert.InRange(wave.localPosition.z, 0.5f, 2.5f);
         Assert.NotEqual(slideY, slide.localPosition.y);
         Assert.InRange(slide.localPosition.y, -3.5f, -0.5f);
-        Assert.NotEqual(0, portal.localEulerAngles.z);
+        Assert.Equal(new Vector3(0, 270, 90), portal.localEulerAngles);
+        Assert.NotEqual(0, portal.GetChild(0).localEulerAngles.z);
+        Assert.NotEqual(0, portal.GetChild(0).GetChild(0).localEulerAngles.z);
         Assert.NotEqual(new Vector2(0.5f, 0.5f), portal.GetChild(0).GetComponent<Renderer>().sharedMaterial.mainTextureOffset);
-        Assert.InRange(ring.localScale.x, 0.01f, 0.183f);
+        Assert.InRange(ring.GetChild(0).localScale.x, 0.01f, 0.183f);
+        Assert.NotEqual(0, ring.GetChild(0).localEulerAngles.z);
         Assert.True(hologram.position.z > holo.z);
         Transform cam = Find("Main Camera").transform;
         Assert.InRange(cam.position.x, 1.5f, 3.5f);
@@ -41,7 +44,7 @@ public class EffectsTests : GameTest
         Assert.True(Vector3.Angle(flare.forward, cam.position - flare.position) < 1);
         Assert.NotEqual(sky, Find("3DSBCamPivot/3DSBCamera").transform.position);
         Assert.Equal(20, Find("JBuildings").GetComponent<j>().building.length);
-        Assert.Equal(6, All<Transform>().Count(t => t.name == "DecorBlock(Clone)"));
+        Assert.Equal(6, All<Transform>().Count(t => t.name == "DecorBlock(Clone)" && t.gameObject.activeSelf));
         Assert.False(Find("DecorBlock"));
         Transform glyphs = Find("TEST/TextRoot").transform;
         Assert.Equal(41, glyphs.childCount);

@@ -112,15 +112,18 @@ public class RulesTests : GameTest
     }
 
     [Fact]
-    public void PhysicsCollision_EndsTheGameAtOnce()
+    public void PhysicsCollision_EndsTheGameAtOnce_AndSavesTheRun()
     {
         StartRun();
-        Run("collide Player Decal");
+        Run("set StaticVariables.playerScore 40", "collide Player Decal");
         Assert.True(StaticVariables.gameOver);
         Assert.Equal(0, StaticVariables.speed);
         Assert.False(Find("Player/Flying"));
         Assert.Contains("sound crash", Log.ToString());
         Assert.True(Find("Player/animCrash").GetComponent<Animation>().isPlaying);
+        Run("frames 1");
+        Assert.Equal(40, Pref("Statistics_LastDistance"));
+        Assert.True(Materials.GameOverMusic.isPlaying);
     }
 
     void Pause() { Run("key Escape", "frames 1"); }

@@ -69,8 +69,17 @@ public class RunTests : GameTest
         Assert.Equal(3.5f, PlayerPos.x);
         Run("set StaticVariables.InvertAxisCBValue 1", "frames 90");
         Assert.Equal(-3.5f, PlayerPos.x);
-        Run("tilt 0", "set StaticVariables.ControlTypeValue 1", "touch 640 300 Began", "frames 5");
-        Assert.True(PlayerPos.y > 1.2f);
+        Run("tilt 0", "set StaticVariables.ControlTypeValue 1");
+        string[] up = { "touch 640 500 Began", "touch 640 300 Moved", "touch 640 200 Ended", "frames 13" };
+        Run(up);
+        float high = PlayerPos.y;
+        Assert.True(high > 1.2f);
+        Assert.True(Until(() => PlayerPos.y == 0.8f, 60));
+        Run(up);
+        Assert.Equal(high, PlayerPos.y, 3);
+        Assert.True(Until(() => PlayerPos.y == 0.8f, 60));
+        Run("touch 640 200 Began", "touch 640 400 Moved", "touch 640 500 Ended", "frames 13");
+        Assert.InRange(PlayerPos.y, 1.2f, high - 0.5f);
         Assert.True(Until(() => PlayerPos.y == 0.8f, 60));
         Run("set StaticVariables.ControlTypeValue 0", "touch 10 10 Began", "frames 10");
         Assert.True(PlayerPos.y > 2);
@@ -275,6 +284,7 @@ public class RunTests : GameTest
         Assert.Equal("1 234 568", text.GetComponent<TextMesh>().text);
         Bounds b = text.GetComponent<Renderer>().bounds;
         Assert.Equal(b.size.x + 0.14f, Find("Main Camera/TXTDistancePivot/TXTDistance/GameText/ScorePlaneInfo").transform.localPosition.x, 3);
-        Assert.Equal(b.size.z / 2 + 10.5f, Find("Main Camera/TXTDistancePivot/TXTDistance/GameText/HCPointsPlane").transform.localPosition.x, 2);
+        Transform label = Find("holoCongPrefab(Clone)/Pivot/Label").transform;
+        Assert.Equal(label.GetComponent<TextMesh>().text.Length / 2f + 10.5f, label.GetChild(0).localPosition.x, 2);
     }
 }
