@@ -52,6 +52,7 @@ public class AdsController : MonoBehaviour {
 						// Two game overs before the next due interstitial, a fresh one is
 						// requested so it has time to load.
 						if(counter == nextCounter-2) RequestInterstitial();
+						nextCounter = counter+3;
 					}
 				} else {
 					ShowBanner();

@@ -93,21 +93,20 @@ public class CreateBuildings : MonoBehaviour
                     gameObj = b45r;
                 }
                 var g = Instantiate(gameObj, new Vector3(0, 0, 0), Quaternion.identity);
-                if (StaticVariables.enabledReflections == 0)
-                {
-                    // Without reflections the scene is mirrored on y; the parenting below then
-                    // overwrites the whole scale.
-                    var scale = -1;
-                    var localScale = g.transform.localScale;
-                    localScale.y = scale;
-                    g.transform.localScale = localScale;
-                }
                 g.transform.parent = sbCamPiv;
                 // Left turns keep positive x scale and right turns flip it.
                 if ((rnd == 1) || (rnd == 3))
                     g.transform.localScale = new Vector3(1, 1, 1);
                 if ((rnd == 2) || (rnd == 4))
                     g.transform.localScale = new Vector3(-1, 1, 1);
+                if (StaticVariables.enabledReflections == 0)
+                {
+                    // Without reflections the scene is mirrored on y, after the x scale is set.
+                    var scale = -1;
+                    var localScale = g.transform.localScale;
+                    localScale.y = scale;
+                    g.transform.localScale = localScale;
+                }
                 // The track rotates 5200 units after the spawn and the next turn is set 10000
                 // units ahead, e.g. distance 2000 gives rotation at 15200 and next spawn near
                 // 30000-1050 later.
@@ -167,8 +166,7 @@ public class CreateBuildings : MonoBehaviour
     {
         go.transform.parent = GameObject.Find("Bone" + boneNumber).transform;
         go.transform.localPosition = new Vector3(0, 0, 10000);
-        // This rotates the holder of this script, not go.
-        transform.localEulerAngles = new Vector3(90, 0, 0);
+        go.transform.localEulerAngles = new Vector3(90, 0, 0);
     }
 
     public virtual void RotateTrack(int ang)

@@ -30,6 +30,7 @@ public class LaserColCrash : MonoBehaviour {
 			gameObject.GetComponent<Animation>().Play();
 			flag = 1;
 		}
+		if(cnt > 1.0f) cnt = 1.0f;
 		
 		for(int i = 0; i < transform.childCount; i++)
 			transform.GetChild(i).gameObject.GetComponent<Renderer>().material.SetFloat("_Blend", cnt);

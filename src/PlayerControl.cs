@@ -119,7 +119,7 @@ public class PlayerControl : MonoBehaviour {
 			if(jump == 1)
 				Jump();
 		
-			if(Input.GetKeyDown("space")) if(jump == 1)
+			if(Input.GetKeyDown("space")) if(jump == 0)
 			{
 				vecY = 18;
 				jump = 1;

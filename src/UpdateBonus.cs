@@ -54,10 +54,10 @@ public class UpdateBonus : MonoBehaviour
 	{
 		Vec3 += new Vector3(speed, 0f, 0f);
 		// Once past the bone's origin, carry on in the parent's space from this bone's offset plus
-		// the step, then re-parent one level up.
+		// the overshoot, then re-parent one level up.
 		if (!(Vec3.x <= 0f))
 		{
-			Vec3.x = transform.parent.localPosition.x + speed;
+			Vec3.x = transform.parent.localPosition.x + Vec3.x;
 			transform.parent = transform.parent.parent;
 		}
 		transform.localPosition = new Vector3(0f, 0f, 0f) + Vec3;

@@ -64,7 +64,7 @@ public class UpdateHologram : MonoBehaviour
         this.Vec3 += new Vector3(speed, 0, 0);
         if (!(this.Vec3.x <= 0))
         {
-            this.Vec3.x = go.transform.parent.localPosition.x + speed;
+            this.Vec3.x = go.transform.parent.localPosition.x + this.Vec3.x;
             go.transform.parent = this.transform.parent.parent;
         }
 

@@ -141,6 +141,7 @@ public virtual void OnGUI() {
                                      512*(Screen.width/1280.0f), 128*(Screen.height/720.0f)), "", resumeBTN)) {
 				StaticVariables.paused = false;
                 Time.timeScale = 1;
+				distInfoGO.SetActive(true);
 		}
 		
 		if (GUI.Button(new Rect((Screen.width/2)-256*(Screen.width/1280.0f), (128*(Screen.height/720.0f))*1+offset,
@@ -159,9 +160,8 @@ public virtual void OnGUI() {
 			tempBestScore = PlayerPrefs.GetInt("Statistics_BestScore");
 			if(StaticVariables.distance > tempBestScore) PlayerPrefs.SetInt("Statistics_BestScore", (int)StaticVariables.distance);
 			PlayerPrefs.SetInt("Statistics_LastDistance", (int)StaticVariables.distance);
-			// Longest play time is set when this session beats the previous session's time, not
-			// the stored longest value.
-			if(Time.timeSinceLevelLoad > PlayerPrefs.GetInt("Statistics_LastPlayTime")) PlayerPrefs.SetInt("Statistics_LongestPlayTime", (int)Time.timeSinceLevelLoad);
+			// Longest play time is set when this session beats the stored longest value.
+			if(Time.timeSinceLevelLoad > PlayerPrefs.GetInt("Statistics_LongestPlayTime")) PlayerPrefs.SetInt("Statistics_LongestPlayTime", (int)Time.timeSinceLevelLoad);
 			PlayerPrefs.SetInt("Statistics_LastPlayTime", (int)Time.timeSinceLevelLoad);
 			// The total play time is stored as whole seconds; the fraction of each session is lost
 			// by the int cast.
@@ -271,7 +271,7 @@ public virtual void OnGUI() {
 		if(StaticVariables.distance > tempBestScore) PlayerPrefs.SetInt("Statistics_BestScore", (int)StaticVariables.distance);
 		
 		PlayerPrefs.SetInt("Statistics_LastDistance", (int)StaticVariables.distance);
-		if(Time.timeSinceLevelLoad > PlayerPrefs.GetInt("Statistics_LastPlayTime")) PlayerPrefs.SetInt("Statistics_LongestPlayTime", (int)Time.timeSinceLevelLoad);
+		if(Time.timeSinceLevelLoad > PlayerPrefs.GetInt("Statistics_LongestPlayTime")) PlayerPrefs.SetInt("Statistics_LongestPlayTime", (int)Time.timeSinceLevelLoad);
 		PlayerPrefs.SetInt("Statistics_LastPlayTime", (int)Time.timeSinceLevelLoad);
 		tempTime = (int)(PlayerPrefs.GetInt("Statistics_TotalPlayTime") + Time.timeSinceLevelLoad);
 		PlayerPrefs.SetInt("Statistics_TotalPlayTime", tempTime);
@@ -314,23 +314,23 @@ public virtual void DrawButtonSetup(Rect tempRect, Texture tex) {
 	// on that circle at the same angle so the two do not overlap. The stored xJ and yJ keep their
 	// values.
 	if(tex == (Texture)jumpTex)
-	if(!(Vector2.Distance(new Vector2(tempRect.x+tempRect.width/2, tempRect.y+tempRect.height/2), new Vector2(xDJ, yDJ)) >= (tempRect.width))
+	if(!(Vector2.Distance(new Vector2(tempRect.x+tempRect.width/2, tempRect.y+tempRect.height/2), new Vector2(xDJ*(Screen.width/1280.0f), yDJ*(Screen.height/720.0f))) >= (tempRect.width))
 	&& currentInterfaceBTN == 1
-	&& !(Vector2.Distance(new Vector2(mousePos.x, GUIy), new Vector2(xDJ, yDJ)) <= (tempRect.width/4))){
+	&& !(Vector2.Distance(new Vector2(mousePos.x, GUIy), new Vector2(xDJ*(Screen.width/1280.0f), yDJ*(Screen.height/720.0f))) <= (tempRect.width/4))){
 	GUI.DrawTexture (new Rect(tempRect.x+tempRect.width/2, tempRect.y+tempRect.height/2, 2, 2), debugPointTex, ScaleMode.StretchToFill , true, 0);
-	GUI.DrawTexture (new Rect(xDJ, yDJ, 2, 2), debugPointTex, ScaleMode.StretchToFill , true, 0);
-	Vector2 forAngle = new Vector2(xJ-xDJ, yJ-yDJ);
+	GUI.DrawTexture (new Rect(xDJ*(Screen.width/1280.0f), yDJ*(Screen.height/720.0f), 2, 2), debugPointTex, ScaleMode.StretchToFill , true, 0);
+	Vector2 forAngle = new Vector2((xJ-xDJ)*(Screen.width/1280.0f), (yJ-yDJ)*(Screen.height/720.0f));
 	float drawAngle = Vector2.Angle(Vector2.up, forAngle.normalized);
 	// Vector2.Angle gives at most 180 degrees, so a negative x side is mapped to 180..360 to get
 	// the full direction.
 	if(forAngle.normalized.x < 0) drawAngle = 360 - drawAngle;
-	int x0 = xDJ;
-	int y0 = yDJ;
-	float x1 = (Mathf.Sin((drawAngle)*3.14159265358979f/180f))+xDJ;
-	float y1 = (Mathf.Cos((drawAngle)*3.14159265358979f/180f))+yDJ;
+	float x0 = xDJ*(Screen.width/1280.0f);
+	float y0 = yDJ*(Screen.height/720.0f);
+	float x1 = (Mathf.Sin((drawAngle)*3.14159265358979f/180f))+x0;
+	float y1 = (Mathf.Cos((drawAngle)*3.14159265358979f/180f))+y0;
 	float d = (tempRect.width); //мы должны найти коэффициент L, на который удлиняется отрезок
 	// Scales the unit step from (x0, y0) to length d. For example, with d = 200 and the angle at
-	// 90 degrees, resx = xDJ + 200 and resy = yDJ.
+	// 90 degrees, resx = x0 + 200 and resy = y0.
 	float resx = x0 + d*(x1-x0)/Mathf.Sqrt(Mathf.Pow(x1-x0, 2)+Mathf.Pow(y1-y0, 2));
 	float resy = y0 + d*(y1-y0)/Mathf.Sqrt(Mathf.Pow(x1-x0, 2)+Mathf.Pow(y1-y0, 2));
 		
@@ -341,10 +341,10 @@ public virtual void DrawButtonSetup(Rect tempRect, Texture tex) {
 	}
 	
 	if(tex == (Texture)doubleJumpTex)
-	if(!(Vector2.Distance(new Vector2(tempRect.x+tempRect.width/2, tempRect.y+tempRect.height/2), new Vector2(xJ, yJ)) >= (tempRect.width))
+	if(!(Vector2.Distance(new Vector2(tempRect.x+tempRect.width/2, tempRect.y+tempRect.height/2), new Vector2(xJ*(Screen.width/1280.0f), yJ*(Screen.height/720.0f))) >= (tempRect.width))
 	&& currentInterfaceBTN == 2){
 	GUI.DrawTexture (new Rect(tempRect.x+tempRect.width/2, tempRect.y+tempRect.height/2, 4, 4), debugPointTex, ScaleMode.StretchToFill , true, 0);
-	GUI.DrawTexture (new Rect(xJ, yJ, 4, 4), debugPointTex, ScaleMode.StretchToFill , true, 0);
+	GUI.DrawTexture (new Rect(xJ*(Screen.width/1280.0f), yJ*(Screen.height/720.0f), 4, 4), debugPointTex, ScaleMode.StretchToFill , true, 0);
 	}
 	
 	GUI.DrawTexture (new Rect (tempRect.x, tempRect.y, tempRect.width, tempRect.height), tempTex, ScaleMode.StretchToFill , true, 0);

@@ -67,10 +67,10 @@ public class UpdateStartTimerHologram : MonoBehaviour
 	{
 		Vec3 += new Vector3(speed, 0, 0);
 		// A positive offset means the sign has gone back past its parent, so it is moved up two
-		// levels and the offset is taken from the old parent's position.
+		// levels and the offset is the old parent's position plus the overshoot.
 		if (!(Vec3.x <= 0))
 		{
-			Vec3.x = go.transform.parent.localPosition.x + speed;
+			Vec3.x = go.transform.parent.localPosition.x + Vec3.x;
 			go.transform.parent = transform.parent.parent;
 		}
 		go.transform.localPosition = new Vector3(0, 0, 0) + Vec3;

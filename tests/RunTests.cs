@@ -152,7 +152,7 @@ public class RunTests : GameTest
     [Fact]
     public void G7_Accelerate_SpeedsTo120AndBack_WithColoursAndMusic()
     {
-        Run("seed 2");
+        Run("seed 4");
         StartRun();
         Controller.CreateAntibonus(1, new Vector2(0.5f, 0.5f));
         Assert.True(Until(() => Get<AB_Accelerate>("MAIN_CONTROLLER") != null, 400));
