@@ -85,7 +85,7 @@ public class CreateTimeValue : MonoBehaviour {
 			
 			float posM = 0;
 			float posNextM = 0.04f*minutes.ToString().Length+0.01f;
-			if(hours>0){
+			if(hours>0 || days>0){
 				go = (GameObject) Instantiate(dhmstext3d.transform.GetChild(0).gameObject, new Vector3 (0,0,0), Quaternion.identity);
 				go.transform.parent = timeCont.transform;
 				go.transform.localPosition = new Vector3 (pos,0,0);
@@ -104,7 +104,7 @@ public class CreateTimeValue : MonoBehaviour {
 				go.transform.localScale = new Vector3(0.07f, 0.07f, 0.07f);
 				
 				posM = 0.04f*(hours.ToString().Length+1);
-				// Zero-valued higher units are skipped, so offsets are computed only from the
+				// Leading zero units are skipped, so offsets are computed only from the
 				// units actually shown.
 				if(days>0) posM = 0.04f*(days.ToString().Length+hours.ToString().Length+2);
 				
@@ -114,7 +114,7 @@ public class CreateTimeValue : MonoBehaviour {
 			
 			float posS = 0;
 			float posNextS = 0.04f*seconds.ToString().Length+0.01f;
-			if(minutes>0){
+			if(minutes>0 || hours>0 || days>0){
 				go = (GameObject) Instantiate(dhmstext3d.transform.GetChild(0).gameObject, new Vector3 (0,0,0), Quaternion.identity);
 				go.transform.parent = timeCont.transform;
 				go.transform.localPosition = new Vector3 (posM,0,0);

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -58,6 +59,22 @@ public class MenuTests : GameTest
         Assert.NotEqual(logo, Find("Logo").transform.rotation);
         Assert.Equal(0.4f, Find("Stats/StatsTime1").transform.localScale.y, 3);
         Assert.Equal(1f, Find("Stats/StatsTime3").transform.localScale.y, 3);
+    }
+
+    [Fact]
+    public void M3_StatsTimes_EachUnitAfterTheFirstShownFollowsInTurn()
+    {
+        PlayerPrefs.SetInt("Statistics_LastPlayTime", 3600);
+        PlayerPrefs.SetInt("Statistics_LongestPlayTime", 86460);
+        Load("sceneMenu");
+        Run("frames 2");
+        foreach (var (path, texts) in new[] { ("Stats/StatsTime1", "1h0m0s"), ("Stats/StatsTime2", "1d0h1m0s") })
+        {
+            Transform t = Find(path).transform;
+            var parts = Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i)).ToArray();
+            Assert.Equal(texts, string.Concat(parts.Select(p => p.GetComponent<TextMesh>().text)));
+            Assert.All(parts.Skip(1).Zip(parts), p => Assert.True(p.First.localPosition.x > p.Second.localPosition.x));
+        }
     }
 
     [Fact]
