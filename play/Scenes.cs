@@ -201,7 +201,7 @@ public static class Scenes
 
         GameObject sky = Obj("3DSBCamPivot");
         Add<OffsetBGTexture>(Quad("Sky", sky, 0, 0, 900));
-        Add<k>(Obj("3DSBCamera", sky));
+        Add<MoveAgainstSkyPivot>(Obj("3DSBCamera", sky));
         Obj("BuildingsPivot");
         GameObject startBuildings = Obj("StartBuildings");
         GameObject startBlock = Quad("StartBuilding", startBuildings, 8, 0, 40);
@@ -216,7 +216,7 @@ public static class Scenes
         Quad("Decal", null, 0, -10, 0);
         Anim(Quad("CrackedBlockAnim", null, 0, -10, 0), "idle");
         Add<UpdateSprite>(Quad("Flare", null, 0, 30, 600));
-        Add<j>(Obj("JBuildings", null, 60, 0, 0));
+        Add<CreateBuildingRow>(Obj("BuildingRow", null, 60, 0, 0));
         GameObject decor = Quad("DecorBlock");
         Add<CreateBlocks>(Obj("Blocks")).cube = decor;
         GameObject test = Obj("TEST", null, 0, 10, 50);

@@ -43,7 +43,7 @@ public class EffectsTests : GameTest
         Transform flare = Find("Flare").transform;
         Assert.True(Vector3.Angle(flare.forward, cam.position - flare.position) < 1);
         Assert.NotEqual(sky, Find("3DSBCamPivot/3DSBCamera").transform.position);
-        Assert.Equal(20, Find("JBuildings").GetComponent<j>().building.length);
+        Assert.Equal(20, Find("BuildingRow").GetComponent<CreateBuildingRow>().building.length);
         Assert.Equal(6, All<Transform>().Count(t => t.name == "DecorBlock(Clone)" && t.gameObject.activeSelf));
         Assert.False(Find("DecorBlock"));
         Transform glyphs = Find("TEST/TextRoot").transform;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityScript.Lang;
 
 [System.Serializable]
-public class k : MonoBehaviour
+public class MoveAgainstSkyPivot : MonoBehaviour
 {
     public float speedBuildings;
 
@@ -14,7 +14,7 @@ public class k : MonoBehaviour
 
     public float vec2;
 
-    public k()
+    public MoveAgainstSkyPivot()
     {
         this.colorStart = Color.black;
         this.colorEnd = Color.blue;

@@ -2,13 +2,13 @@ using UnityEngine;
 using UnityScript.Lang;
 
 [System.Serializable]
-public class j : MonoBehaviour
+public class CreateBuildingRow : MonoBehaviour
 {
     public GameObject obj;
 
     public Array building;
 
-    public j()
+    public CreateBuildingRow()
     {
         this.building = new Array();
     }
