@@ -19,8 +19,8 @@ private int framesCounter=1;
 public virtual void Start () {
 
 // Shows one frame out of a horizontal strip of frames.
-GetComponent<Renderer>().material.mainTextureScale=new Vector2(((float) 1)/frames, ((float) 1));
-GetComponent<Renderer>().material.mainTextureOffset=new Vector2(((float) 0), ((float) 0));
+GetComponent<Renderer>().material.mainTextureScale=new Vector2(1/frames, 1);
+GetComponent<Renderer>().material.mainTextureOffset=new Vector2(0, 0);
 // The first frame change happens 5 seconds after the level loads.
 oldTime=5;
 
@@ -38,8 +38,8 @@ if(UnityEngine.Time.timeSinceLevelLoad>=oldTime)
 	if(framesCounter<4)
 		{
 		offset+=1/frames;
-		GetComponent<Renderer>().material.mainTextureScale=new Vector2(((1)/frames), ((float) 1));
-		GetComponent<Renderer>().material.mainTextureOffset=new Vector2(offset, ((float) 0));
+		GetComponent<Renderer>().material.mainTextureScale=new Vector2(1/frames, 1);
+		GetComponent<Renderer>().material.mainTextureOffset=new Vector2(offset, 0);
 		oldTime=UnityEngine.Time.timeSinceLevelLoad+interval;
 		framesCounter++;
 		}

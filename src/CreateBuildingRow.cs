@@ -22,7 +22,7 @@ public class CreateBuildingRow : MonoBehaviour
         // Places 20 copies along Z, 80.1 units apart, from 0 to about 1522.
         for (int i = 0; (i < 20); i++)
         {
-            this.building[i] = UnityEngine.Object.Instantiate<GameObject>(this.obj, new Vector3(((float) 0), ((float) 0), ((float) (i * 80.1f))), Quaternion.identity);
+            this.building[i] = UnityEngine.Object.Instantiate<GameObject>(this.obj, new Vector3(0, 0, i * 80.1f), Quaternion.identity);
         }
     }
 

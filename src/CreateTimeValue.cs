@@ -57,24 +57,21 @@ public class CreateTimeValue : MonoBehaviour {
 			if(days>0){
 				// Child 0 of dhmstext3d is the number template; children 1 to 4 are the labels for
 				// days, hours, minutes and seconds.
-				go = (GameObject) Instantiate(dhmstext3d.transform.GetChild(0).gameObject, new Vector3 (0,0,0), Quaternion.identity);
+				go = Instantiate(dhmstext3d.transform.GetChild(0).gameObject, new Vector3 (0,0,0), Quaternion.identity);
 				go.transform.parent = timeCont.transform;
 				go.transform.localPosition = new Vector3 (0,0,0);
 				((TextMesh)go.GetComponent(typeof(TextMesh))).text = days.ToString();
 				go.transform.localScale = new Vector3(0.22f, 0.22f, 0.22f);
 				
 				float posNext0 = 0.04f*days.ToString().Length + 0.01f;
-				go = (GameObject) Instantiate(dhmstext3d.transform.GetChild(1).gameObject, new Vector3 (0,0,0), Quaternion.identity);
+				go = Instantiate(dhmstext3d.transform.GetChild(1).gameObject, new Vector3 (0,0,0), Quaternion.identity);
 				go.transform.parent = timeCont.transform;
 				go.transform.localPosition = new Vector3 (posNext0, 0.0042f, 0);
-				int _tempInt = 180;
-				Quaternion _tempQuaternion = go.transform.localRotation;
-				float _tempFloat;
+				Quaternion localRotation = go.transform.localRotation;
 				// Writes the raw quaternion y component directly rather than setting an angle in
 				// degrees.
-				_tempQuaternion.y = (_tempFloat = _tempInt);
-				Quaternion _tempQuaternion0;
-				go.transform.localRotation = (_tempQuaternion0 = _tempQuaternion);
+				localRotation.y = 180;
+				go.transform.localRotation = localRotation;
 				go.transform.localScale = new Vector3(0.07f, 0.07f, 0.07f);
 				
 				// The next number starts one digit width after the day digits and label, e.g. 12
@@ -86,21 +83,18 @@ public class CreateTimeValue : MonoBehaviour {
 			float posM = 0;
 			float posNextM = 0.04f*minutes.ToString().Length+0.01f;
 			if(hours>0 || days>0){
-				go = (GameObject) Instantiate(dhmstext3d.transform.GetChild(0).gameObject, new Vector3 (0,0,0), Quaternion.identity);
+				go = Instantiate(dhmstext3d.transform.GetChild(0).gameObject, new Vector3 (0,0,0), Quaternion.identity);
 				go.transform.parent = timeCont.transform;
 				go.transform.localPosition = new Vector3 (pos,0,0);
 				((TextMesh)go.GetComponent(typeof(TextMesh))).text = hours.ToString();
 				go.transform.localScale = new Vector3(0.22f, 0.22f, 0.22f);
 				
-				go = (GameObject) Instantiate(dhmstext3d.transform.GetChild(2).gameObject, new Vector3 (0,0,0), Quaternion.identity);
+				go = Instantiate(dhmstext3d.transform.GetChild(2).gameObject, new Vector3 (0,0,0), Quaternion.identity);
 				go.transform.parent = timeCont.transform;
 				go.transform.localPosition = new Vector3 (posNext,0.0042f,0);
-				int _tempInt0 = 180;
-				Quaternion _tempQuaternion1 = go.transform.localRotation;
-				float _tempFloat0;
-				_tempQuaternion1.y = (_tempFloat0 = _tempInt0);
-				Quaternion _tempQuaternion2;
-				go.transform.localRotation = (_tempQuaternion2 = _tempQuaternion1);
+				Quaternion localRotation = go.transform.localRotation;
+				localRotation.y = 180;
+				go.transform.localRotation = localRotation;
 				go.transform.localScale = new Vector3(0.07f, 0.07f, 0.07f);
 				
 				posM = 0.04f*(hours.ToString().Length+1);
@@ -115,21 +109,18 @@ public class CreateTimeValue : MonoBehaviour {
 			float posS = 0;
 			float posNextS = 0.04f*seconds.ToString().Length+0.01f;
 			if(minutes>0 || hours>0 || days>0){
-				go = (GameObject) Instantiate(dhmstext3d.transform.GetChild(0).gameObject, new Vector3 (0,0,0), Quaternion.identity);
+				go = Instantiate(dhmstext3d.transform.GetChild(0).gameObject, new Vector3 (0,0,0), Quaternion.identity);
 				go.transform.parent = timeCont.transform;
 				go.transform.localPosition = new Vector3 (posM,0,0);
 				((TextMesh)go.GetComponent(typeof(TextMesh))).text = minutes.ToString();
 				go.transform.localScale = new Vector3(0.22f, 0.22f, 0.22f);
 				
-				go = (GameObject) Instantiate(dhmstext3d.transform.GetChild(3).gameObject, new Vector3 (0,0,0), Quaternion.identity);
+				go = Instantiate(dhmstext3d.transform.GetChild(3).gameObject, new Vector3 (0,0,0), Quaternion.identity);
 				go.transform.parent = timeCont.transform;
 				go.transform.localPosition = new Vector3 (posNextM,0.0042f,0);
-				int _tempInt1 = 180;
-				Quaternion _tempQuaternion3 = go.transform.localRotation;
-				float _tempFloat1;
-				_tempQuaternion3.y = (_tempFloat1 = _tempInt1);
-				Quaternion _tempQuaternion4;
-				go.transform.localRotation = (_tempQuaternion4 = _tempQuaternion3);
+				Quaternion localRotation = go.transform.localRotation;
+				localRotation.y = 180;
+				go.transform.localRotation = localRotation;
 				go.transform.localScale = new Vector3(0.07f, 0.07f, 0.07f);
 				
 				posS = 0.04f*(minutes.ToString().Length+1);
@@ -143,21 +134,18 @@ public class CreateTimeValue : MonoBehaviour {
 			
 			// Seconds are always shown, including 0, so an empty time still displays a value.
 			if(seconds>=0){
-				go = (GameObject) Instantiate(dhmstext3d.transform.GetChild(0).gameObject, new Vector3 (0,0,0), Quaternion.identity);
+				go = Instantiate(dhmstext3d.transform.GetChild(0).gameObject, new Vector3 (0,0,0), Quaternion.identity);
 				go.transform.parent = timeCont.transform;
 				go.transform.localPosition = new Vector3 (posS,0,0);
 				((TextMesh)go.GetComponent(typeof(TextMesh))).text = seconds.ToString();
 				go.transform.localScale = new Vector3(0.22f, 0.22f, 0.22f);
 				
-				go = (GameObject) Instantiate(dhmstext3d.transform.GetChild(4).gameObject, new Vector3 (0,0,0), Quaternion.identity);
+				go = Instantiate(dhmstext3d.transform.GetChild(4).gameObject, new Vector3 (0,0,0), Quaternion.identity);
 				go.transform.parent = timeCont.transform;
 				go.transform.localPosition = new Vector3 (posNextS,0.0042f,0);
-				int _tempInt2 = 180;
-				Quaternion _tempQuaternion5 = go.transform.localRotation;
-				float _tempFloat2;
-				_tempQuaternion5.y = (_tempFloat2 = _tempInt2);
-				Quaternion _tempQuaternion6;
-				go.transform.localRotation = (_tempQuaternion6 = _tempQuaternion5);
+				Quaternion localRotation = go.transform.localRotation;
+				localRotation.y = 180;
+				go.transform.localRotation = localRotation;
 				go.transform.localScale = new Vector3(0.07f, 0.07f, 0.07f);
 			}
 		}

@@ -362,7 +362,7 @@ public class GameController : UnityEngine.MonoBehaviour
     
     public virtual void CreateBlackHole()
     {
-        UnityEngine.GameObject tempGO = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.blackHole, new UnityEngine.Vector3(0, 0, 1000), UnityEngine.Quaternion.identity)));
+        UnityEngine.GameObject tempGO = UnityEngine.Object.Instantiate(this.blackHole, new UnityEngine.Vector3(0, 0, 1000), UnityEngine.Quaternion.identity);
         PositionObject(tempGO, 15, new UnityEngine.Vector3(0, 0, 0));
         tempGO.AddComponent<UpdateBonus>();
         UpdateBonus tempCompUBC = ((UpdateBonus)(tempGO.GetComponent("UpdateBonus")));
@@ -374,7 +374,7 @@ public class GameController : UnityEngine.MonoBehaviour
     
     public virtual void CreatePortal()
     {
-        UnityEngine.GameObject tempGO = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.Portal, new UnityEngine.Vector3(0, 0, 1000), UnityEngine.Quaternion.identity)));
+        UnityEngine.GameObject tempGO = UnityEngine.Object.Instantiate(this.Portal, new UnityEngine.Vector3(0, 0, 1000), UnityEngine.Quaternion.identity);
         PositionObject(tempGO, 15, new UnityEngine.Vector3(0, 0, 0));
         tempGO.AddComponent<UpdateBonus>();
         UpdateBonus tempCompUBC = ((UpdateBonus)(tempGO.GetComponent("UpdateBonus")));
@@ -403,7 +403,7 @@ public class GameController : UnityEngine.MonoBehaviour
             tempPrefab = this.LaserStandHVPrefab;
         }
         // lType must be 1..3. Any other value leaves the prefab null for Instantiate.
-        UnityEngine.GameObject tempGO = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(tempPrefab, new UnityEngine.Vector3(0, 0, 1000), UnityEngine.Quaternion.identity)));
+        UnityEngine.GameObject tempGO = UnityEngine.Object.Instantiate(tempPrefab, new UnityEngine.Vector3(0, 0, 1000), UnityEngine.Quaternion.identity);
         PositionObject(tempGO, 15, new UnityEngine.Vector3(0, 0, 0));
         tempGO.AddComponent<UpdateBonus>();
         UpdateBonus tempCompUBC = ((UpdateBonus)(tempGO.GetComponent("UpdateBonus")));
@@ -422,7 +422,7 @@ public class GameController : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void CreateHologram(UnityEngine.Material mat, float st, float sp, float sst)
     {
-        UnityEngine.GameObject tempGO = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.Polygon, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity)));
+        UnityEngine.GameObject tempGO = UnityEngine.Object.Instantiate(this.Polygon, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity);
         tempGO.transform.localScale = new UnityEngine.Vector3(56, 14, 14);
         tempGO.GetComponent<UnityEngine.Renderer>().material = mat;
         tempGO.AddComponent<UpdateHologram>();
@@ -435,7 +435,7 @@ public class GameController : UnityEngine.MonoBehaviour
         tempPC1.sStartTime = sst;
         tempPC1.Vec3 = new UnityEngine.Vector3(20, 27.5f, 7);
         tempPC1.Vec3rot = new UnityEngine.Vector3(90, 0, 0);
-        tempGO = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.Polygon, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity)));
+        tempGO = UnityEngine.Object.Instantiate(this.Polygon, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity);
         tempGO.transform.localScale = new UnityEngine.Vector3(56, 14, 14);
         tempGO.GetComponent<UnityEngine.Renderer>().material = mat;
         tempGO.AddComponent<UpdateHologram>();
@@ -452,7 +452,7 @@ public class GameController : UnityEngine.MonoBehaviour
     
     public virtual void CreateCongratulationsHologram(float st, float sp, float sst)
     {
-        UnityEngine.GameObject tempGO = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.holoCongPrefab, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity)));
+        UnityEngine.GameObject tempGO = UnityEngine.Object.Instantiate(this.holoCongPrefab, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity);
         tempGO.AddComponent<UpdateHologram>();
         tempGO.transform.parent = UnityEngine.GameObject.Find("Bone2").transform;
         UpdateHologram tempPC1 = ((UpdateHologram)(tempGO.GetComponent("UpdateHologram")));
@@ -465,7 +465,7 @@ public class GameController : UnityEngine.MonoBehaviour
         tempPC1.sStartTime = sst;
         tempPC1.Vec3 = new UnityEngine.Vector3(45, 27.5f, 7);
         tempPC1.Vec3rot = new UnityEngine.Vector3(0, 90, 90);
-        tempGO = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.holoCongPrefab, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity)));
+        tempGO = UnityEngine.Object.Instantiate(this.holoCongPrefab, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity);
         tempGO.AddComponent<UpdateHologram>();
         tempGO.transform.parent = UnityEngine.GameObject.Find("Bone2").transform;
         tempPC1 = ((UpdateHologram)(tempGO.GetComponent("UpdateHologram")));
@@ -480,7 +480,7 @@ public class GameController : UnityEngine.MonoBehaviour
     
     public virtual void CreateBonusIncreaseScore(int num, UnityEngine.Vector2 vec2)
     {
-        UnityEngine.GameObject tempGO = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.Polygon, new UnityEngine.Vector3(0, 0, 1000), UnityEngine.Quaternion.identity)));
+        UnityEngine.GameObject tempGO = UnityEngine.Object.Instantiate(this.Polygon, new UnityEngine.Vector3(0, 0, 1000), UnityEngine.Quaternion.identity);
         PositionObject(tempGO, 15, new UnityEngine.Vector3(0, 0, 0));
         tempGO.AddComponent<UpdateBonus>();
         tempGO.AddComponent<BonusCollisions>();
@@ -521,7 +521,7 @@ public class GameController : UnityEngine.MonoBehaviour
     
     public virtual void CreateAntibonus(int id, UnityEngine.Vector2 vec2)
     {
-        UnityEngine.GameObject tempGO = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.Polygon, new UnityEngine.Vector3(0, 0, 1000), UnityEngine.Quaternion.identity)));
+        UnityEngine.GameObject tempGO = UnityEngine.Object.Instantiate(this.Polygon, new UnityEngine.Vector3(0, 0, 1000), UnityEngine.Quaternion.identity);
         PositionObject(tempGO, 15, new UnityEngine.Vector3(0, 0, 0));
         tempGO.AddComponent<UpdateBonus>();
         tempGO.AddComponent<BonusCollisions>();
@@ -554,7 +554,7 @@ public class GameController : UnityEngine.MonoBehaviour
     
     public virtual void CreateRing()
     {
-        UnityEngine.GameObject tempGO = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.RingPrefab, new UnityEngine.Vector3(0, 0, 1000), UnityEngine.Quaternion.identity)));
+        UnityEngine.GameObject tempGO = UnityEngine.Object.Instantiate(this.RingPrefab, new UnityEngine.Vector3(0, 0, 1000), UnityEngine.Quaternion.identity);
         PositionObject(tempGO, 15, new UnityEngine.Vector3(0, 0, 0));
         tempGO.AddComponent<UpdateBonus>();
         UpdateBonus tempCompUBC = ((UpdateBonus)(tempGO.GetComponent("UpdateBonus")));
@@ -564,7 +564,7 @@ public class GameController : UnityEngine.MonoBehaviour
     
     public virtual void CreateTonnel()
     {
-        UnityEngine.GameObject tempGO = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.TonnelPrefab, new UnityEngine.Vector3(0, 0, 1000), UnityEngine.Quaternion.identity)));
+        UnityEngine.GameObject tempGO = UnityEngine.Object.Instantiate(this.TonnelPrefab, new UnityEngine.Vector3(0, 0, 1000), UnityEngine.Quaternion.identity);
         PositionObject(tempGO, 15, new UnityEngine.Vector3(0, 0, 0));
         tempGO.AddComponent<UpdateBonus>();
         UpdateBonus tempCompUBC = ((UpdateBonus)(tempGO.GetComponent("UpdateBonus")));

@@ -35,7 +35,7 @@ public class MoveAgainstSkyPivot : MonoBehaviour
         // Moves 0.002 units per frame against the camera pivot's facing direction. The step does
         // not scale with frame time, and the pivot is looked up by name every frame.
         this.vec = new Vector3(-GameObject.Find("3DSBCamPivot").transform.forward.x * (0.002f), -GameObject.Find("3DSBCamPivot").transform.forward.y * (0.002f), -GameObject.Find("3DSBCamPivot").transform.forward.z * (0.002f));
-        this.vec2 = Vector3.Angle(new Vector3(((float) 0), ((float) 0), ((float) 0)), this.vec);
+        this.vec2 = Vector3.Angle(new Vector3(0, 0, 0), this.vec);
         // Movement stops while the game is paused.
         if (!StaticVariables.paused)
         {

@@ -23,19 +23,15 @@ public class MoveMenuItem : MonoBehaviour {
 	}
 	 
 	public void  Update (){
-		bool _tempBool = true;
 		if(!(Time.timeSinceLevelLoad <= timer)) this.MoveObject(gameObject, speedV3);
 		
-		if(show == _tempBool){ 
+		if(show){ 
 			// Sliding in ends at x = 0; the position is snapped and the component removes itself.
 			if(transform.localPosition.x < 0){ 
 				GetComponent<Renderer>().material = defaultMaterial;
-				int _tempInt;
-				Vector3 _tempVector3 = gameObject.transform.localPosition;
-				float _tempFloat;
-				_tempVector3.x = (_tempFloat = (_tempInt = 0));
-				Vector3 _tempVector30;
-				gameObject.transform.localPosition = (_tempVector30 = _tempVector3);
+				Vector3 localPosition = gameObject.transform.localPosition;
+				localPosition.x = 0;
+				gameObject.transform.localPosition = localPosition;
 				Update3DButtons.enabledRayCastFlag = true;
 				Update3DButtons.enabledEscapeFlag = true;
 				Destroy (this);
@@ -47,12 +43,9 @@ public class MoveMenuItem : MonoBehaviour {
 			// items leaving do not turn it on early.
 			if(transform.localPosition.x > 6){ 
 				GetComponent<Renderer>().material = defaultMaterial;
-				int _tempInt0;
-				Vector3 _tempVector31 = gameObject.transform.localPosition;
-				float _tempFloat0;
-				_tempVector31.x = (_tempFloat0 = (_tempInt0 = 6));
-				Vector3 _tempVector32;
-				gameObject.transform.localPosition = (_tempVector32 = _tempVector31);
+				Vector3 localPosition = gameObject.transform.localPosition;
+				localPosition.x = 6;
+				gameObject.transform.localPosition = localPosition;
 				if(pressed == true){
 					Update3DButtons.enabledRayCastFlag = true;
 					Update3DButtons.enabledEscapeFlag = true;

@@ -17,15 +17,13 @@ public class PrepareGame : MonoBehaviour {
 		{
 			GameObject.Find("ReflectionCamera").SetActive(false);
 
-			int der1 = -1;
-			var noui	  = GameObject.Find("StartBuildings");
+			var startBuildings = GameObject.Find("StartBuildings");
 			// A Y scale of -1 mirrors the object vertically in place of the reflection camera's
 			// image.
-			noui.transform.localScale = new Vector3(noui.transform.localScale.x,der1,noui.transform.localScale.z);
+			startBuildings.transform.localScale = new Vector3(startBuildings.transform.localScale.x,-1,startBuildings.transform.localScale.z);
 
-			int der2 = -1;
 			var skyPivot = GameObject.Find("3DSBCamPivot");
-			skyPivot.transform.localScale = new Vector3(skyPivot.transform.localScale.x,der2,skyPivot.transform.localScale.z);
+			skyPivot.transform.localScale = new Vector3(skyPivot.transform.localScale.x,-1,skyPivot.transform.localScale.z);
 
 			float newAlpha1 = 0.8f;
 			var col3 = (GameObject.Find("Track/MGround").transform).GetComponent<Renderer> ().material.color;

@@ -45,7 +45,7 @@ public class StartEffect : MonoBehaviour {
 
 		// Holograms are started one second apart; the first loop is the top row at Y +27.5.
 		for (int i = 0; i < 4; i++) {
-			var go1 = CreateHologram() as GameObject;
+			var go1 = CreateHologram();
 			go1.AddComponent<UpdateHologram>();
 			(go1.GetComponent("UpdateHologram") as UpdateHologram).stopPosition = 42;
 			(go1.GetComponent("UpdateHologram") as UpdateHologram).startTime = sTime + i - 0.6f; 
@@ -58,7 +58,7 @@ public class StartEffect : MonoBehaviour {
 
 		// The bottom row, mirrored to Y -27.5 and flipped 180 on Z.
 		for (int i = 0; i < 4; i++) {
-			var go1 = CreateHologram() as GameObject;
+			var go1 = CreateHologram();
 			go1.AddComponent<UpdateHologram>();
 			(go1.GetComponent("UpdateHologram") as UpdateHologram).stopPosition = 42;
 			(go1.GetComponent("UpdateHologram") as UpdateHologram).startTime = sTime + i - 0.6f; 
@@ -125,7 +125,7 @@ public class StartEffect : MonoBehaviour {
 	public void AnimateTimerHologram () {}
 
 	public GameObject CreateHologram () {
-		var go = Instantiate (Poly, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+		var go = Instantiate (Poly, new Vector3(0f, 0f, 0f), Quaternion.identity);
 		go.transform.localScale = new Vector3(14f,14f,14f);
 		go.GetComponent<Renderer>().material = mat;
 		go.AddComponent<AnimateTexture>();

@@ -38,7 +38,7 @@ public class TEST : MonoBehaviour
             int num = txt.Length;
             for (int i = 0; i < num; i++)
             {
-                GameObject gameObject = ((GameObject)(Instantiate(poly, new Vector3(0F, 0F, 0F), Quaternion.identity)));
+                GameObject gameObject = Instantiate(poly, new Vector3(0F, 0F, 0F), Quaternion.identity);
                 gameObject.transform.localScale = new Vector3(fontScale, fontScale);
                 gameObject.transform.parent = textObj;
                 gameObject.transform.localEulerAngles = new Vector3(0F, 180F, 0F);
@@ -49,22 +49,18 @@ public class TEST : MonoBehaviour
                 gameObject.GetComponent<Renderer>().material = imageFont;
                 // Reading .mesh gives this object its own mesh instance, so the UV edit below
                 // changes only this glyph and not the poly prefab's shared mesh.
-                Mesh mesh = ((MeshFilter)(((object)(gameObject.gameObject.GetComponent(typeof(MeshFilter)))))).mesh;
+                Mesh mesh = ((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).mesh;
                 Vector3[] vertices = mesh.vertices;
                 // The poly mesh needs at least four vertices, with corners 0–3 in the order these
                 // UVs assume. Any vertex past index 3 keeps a zero UV.
-                Vector2[] vector = new Vector2[((System.Array)(vertices)).Length];
+                Vector2[] vector = new Vector2[vertices.Length];
                 // The char is passed as its character code, so 'a' reaches GetRect as 97.
-                Rect rect = GetRect(((int)((char)txt[i])));
-                ref Vector2 vector2 = ref vector[0];
+                Rect rect = GetRect(txt[i]);
                 // Each UV rectangle spans one 1/8 cell, from (x, y) to (x + 0.125, y + 0.125).
-                vector2 = new Vector2(rect.x, rect.y);
-                ref Vector2 vector3 = ref vector[1];
-                vector3 = new Vector2(rect.x + 0.125F, rect.y);
-                ref Vector2 vector4 = ref vector[2];
-                vector4 = new Vector2(rect.x, rect.y + 0.125F);
-                ref Vector2 vector5 = ref vector[3];
-                vector5 = new Vector2(rect.x + 0.125F, rect.y + 0.125F);
+                vector[0] = new Vector2(rect.x, rect.y);
+                vector[1] = new Vector2(rect.x + 0.125F, rect.y);
+                vector[2] = new Vector2(rect.x, rect.y + 0.125F);
+                vector[3] = new Vector2(rect.x + 0.125F, rect.y + 0.125F);
                 mesh.uv = vector;
             }
         }

@@ -62,7 +62,7 @@ public class UpdateBonus : MonoBehaviour
 		}
 		transform.localPosition = new Vector3(0f, 0f, 0f) + Vec3;
 		transform.localEulerAngles = Vec3rot;
-		float parentTilt = default(float);
+		float parentTilt;
 		if (transform.parent.parent != null)
 		{
 			parentTilt = 0f - transform.parent.parent.localEulerAngles.z;

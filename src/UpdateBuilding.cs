@@ -26,7 +26,7 @@ public class UpdateBuilding : MonoBehaviour
 
 	public virtual void Start()
 	{
-		Vec3 = new Vector3(0f, (float)UnityEngine.Random.Range(-150, 150), (float)UnityEngine.Random.Range(-100, 0));
+		Vec3 = new Vector3(0f, UnityEngine.Random.Range(-150, 150), UnityEngine.Random.Range(-100, 0));
 		// Pushes y out of the band (-36, 36) so buildings never land on the track; e.g. -20
 		// becomes -55 and 10 becomes 55.
 		if (Vec3.y > -36f && Vec3.y < 0f)

@@ -510,7 +510,7 @@ public class UpdateIngameMenu : MonoBehaviour
     {
         Rect tempRect = new Rect();
         Vector2 t = new Vector2();
-        float tempY = new float();
+        float tempY = 0;
         if ((Input.touchCount > 0) && (hammerDrawEnabled == 1))
         {
             t = Input.GetTouch(0).position;
@@ -656,17 +656,17 @@ public class UpdateIngameMenu : MonoBehaviour
     /// </summary>
     public virtual void DrawButtonSetup(int xPos, int yPos, Texture tex0, Texture tex)
     {
-        int tempX = new int();
-        int tempY = new int();
-        float angleJs = new float();
-        float xJs = new float();
-        float yJs = new float();
-        float tempXs = new float();
-        float tempYs = new float();
-        float HypotenusaJs = new float();
+        int tempX = 0;
+        int tempY = 0;
+        float angleJs = 0;
+        float xJs = 0;
+        float yJs = 0;
+        float tempXs = 0;
+        float tempYs = 0;
+        float HypotenusaJs = 0;
         Vector2 t = new Vector2();
-        int ty = new int();
-        float XYJs = new float();
+        int ty = 0;
+        float XYJs = 0;
         if (Input.touchCount > 0)
         {
             t = Input.GetTouch(0).position;
@@ -1106,7 +1106,7 @@ public class UpdateIngameMenu : MonoBehaviour
     public virtual bool Button(Rect tempRect, GUIStyle style, Rect wsRect)
     {
         Texture tempTex = style.normal.background;
-        bool flag = new bool();
+        bool flag = false;
         flag = false;
         if (Input.touchCount > 0)
         {
@@ -1138,7 +1138,7 @@ public class UpdateIngameMenu : MonoBehaviour
     /// </summary>
     public virtual bool DrawBanner(Rect tempRect, Texture tex)
     {
-        bool flag = new bool();
+        bool flag = false;
         Vector2 t = (Vector2)Input.mousePosition;
         float touchY = Mathf.Abs(t.y - Screen.height);
         flag = false;
