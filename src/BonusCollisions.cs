@@ -237,7 +237,7 @@ public class BonusCollisions : MonoBehaviour
 		}
 	}
 	//----------------------------------------------------
-	void CreateHologramww (int anim)
+	void CreateHologram (int anim)
 	{
 		GameObject hologramObj = null;
 		hologramObj  = Instantiate( Resources.Load("Holo_yourdead", typeof(GameObject)), new Vector3(0, 0, -1000), Quaternion.identity) as GameObject;

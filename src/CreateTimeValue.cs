@@ -9,7 +9,7 @@ public class CreateTimeValue : MonoBehaviour {
 	public int  reset;
 	private float offsetForText;
 	private float offsetForSigns;
-	private int s_lpt;
+	private int playTime;
 	private int i;
 	
 	public CreateTimeValue (){
@@ -25,7 +25,7 @@ public class CreateTimeValue : MonoBehaviour {
 			reset = 0;
 			timeCont = gameObject;
 			if(id == 1){
-				s_lpt = PlayerPrefs.GetInt("Statistics_LastPlayTime");
+				playTime = PlayerPrefs.GetInt("Statistics_LastPlayTime");
 				i = 0;
 				// The loop advances i while children are still counted, because Destroy only takes
 				// effect at the end of the frame.
@@ -33,22 +33,22 @@ public class CreateTimeValue : MonoBehaviour {
 					Destroy (transform.GetChild(i).gameObject);
 			}
 			if(id == 2){
-				s_lpt = PlayerPrefs.GetInt("Statistics_LongestPlayTime");
+				playTime = PlayerPrefs.GetInt("Statistics_LongestPlayTime");
 				i = 0;
 				for(; i<transform.childCount; i++) 
 					Destroy (transform.GetChild(i).gameObject);
 			}
 			if(id == 3){
-				s_lpt = PlayerPrefs.GetInt("Statistics_TotalPlayTime");
+				playTime = PlayerPrefs.GetInt("Statistics_TotalPlayTime");
 				i = 0;
 				for(; i<transform.childCount; i++) 
 					Destroy (transform.GetChild(i).gameObject);
 			}
 			// Splits stored seconds, e.g. 90061 gives 1 day, 1 hour, 1 minute, 1 second.
-			int days = s_lpt/86400;
-			int hours = (s_lpt-days*(86400))/3600;
-			int minutes = (s_lpt-(days*(86400))-(hours*3600))/60;
-			int seconds = (s_lpt-(days*(86400))-(hours*3600))-(minutes*60);
+			int days = playTime/86400;
+			int hours = (playTime-days*(86400))/3600;
+			int minutes = (playTime-(days*(86400))-(hours*3600))/60;
+			int seconds = (playTime-(days*(86400))-(hours*3600))-(minutes*60);
 			
 			float pos = 0;
 			// Each digit advances 0.04 units along x; the label sits 0.01 after the number.

@@ -96,7 +96,7 @@ public class GameController : UnityEngine.MonoBehaviour
                 }
             }
             nowTime = UnityEngine.Time.time;
-            int tempRandom = 0;
+            int obstacleKind = 0;
             if ((!StaticVariables.portalActive))
             {
                 // When the spawn timer expires, a chain of nested rolls picks the obstacle kind.
@@ -107,19 +107,19 @@ public class GameController : UnityEngine.MonoBehaviour
                 {
                     if ((UnityEngine.Random.Range(1, 5) == 1))
                     {
-                        tempRandom = 1;
+                        obstacleKind = 1;
                         if ((UnityEngine.Random.Range(1, 6) == 1))
                         {
-                            tempRandom = 2;
+                            obstacleKind = 2;
                             if ((UnityEngine.Random.Range(1, 3) == 1))
                             {
-                                tempRandom = 3;
+                                obstacleKind = 3;
                                 if ((UnityEngine.Random.Range(1, 4) == 1))
                                 {
-                                    tempRandom = 4;
+                                    obstacleKind = 4;
                                     if (((UnityEngine.Random.Range(1, 3) == 1) && !StaticVariables.trackInRotation))
                                     {
-                                        tempRandom = 5;
+                                        obstacleKind = 5;
                                     }
                                 }
                             }
@@ -128,27 +128,27 @@ public class GameController : UnityEngine.MonoBehaviour
                     // Kind 0 is the common case. It spawns a plain barrier with 1 or 2 blocks in a
                     // single row (about 3/4 of the time), or an antibonus, a score bonus, or
                     // rarely a portal.
-                    if ((tempRandom == 0))
+                    if ((obstacleKind == 0))
                     {
                         timerCB = (nowTime + UnityEngine.Random.Range(0.7f, 1.3f));
-                        int tempRandom2 = 0;
+                        int spawnKind = 0;
                         if ((UnityEngine.Random.Range(1, 4) == 1))
                         {
-                            tempRandom2 = 1;
+                            spawnKind = 1;
                             if ((UnityEngine.Random.Range(1, 5) == 1))
                             {
-                                tempRandom2 = 2;
+                                spawnKind = 2;
                                 if ((UnityEngine.Random.Range(1, 12) == 1))
                                 {
-                                    tempRandom2 = 3;
+                                    spawnKind = 3;
                                 }
                             }
                         }
-                        if ((tempRandom2 == 0))
+                        if ((spawnKind == 0))
                         {
                             CreateBarrier(UnityEngine.Random.Range(1, 3), 1);
                         }
-                        if ((tempRandom2 == 1))
+                        if ((spawnKind == 1))
                         {
                             if ((UnityEngine.Random.Range(1, 10) == 1))
                             {
@@ -161,113 +161,113 @@ public class GameController : UnityEngine.MonoBehaviour
                                 CreateAntibonus(UnityEngine.Random.Range(1, 3), new UnityEngine.Vector2((UnityEngine.Random.Range(-3, 4) - 0.5f), 0.5f));
                             }
                         }
-                        if ((tempRandom2 == 2))
+                        if ((spawnKind == 2))
                         {
-                            int tempRandomVar12 = 1;
+                            int bonusTier = 1;
                             if ((UnityEngine.Random.Range(1, 4) == 1))
                             {
-                                tempRandomVar12 = 2;
+                                bonusTier = 2;
                                 if ((UnityEngine.Random.Range(1, 5) == 1))
                                 {
-                                    tempRandomVar12 = 3;
+                                    bonusTier = 3;
                                     if ((UnityEngine.Random.Range(1, 4) == 1))
                                     {
-                                        tempRandomVar12 = 4;
+                                        bonusTier = 4;
                                     }
                                 }
                             }
-                            CreateBonusIncreaseScore(tempRandomVar12, new UnityEngine.Vector2((UnityEngine.Random.Range(-3, 4) - 0.5f), 0.5f));
+                            CreateBonusIncreaseScore(bonusTier, new UnityEngine.Vector2((UnityEngine.Random.Range(-3, 4) - 0.5f), 0.5f));
                         }
-                        if ((tempRandom2 == 3))
+                        if ((spawnKind == 3))
                         {
                             CreatePortal();
                             CreateHologram(this.holoMatWaitForThePortal, 0, 56, (UnityEngine.Time.timeSinceLevelLoad + 3));
                         }
                     }
-                    if ((tempRandom == 1))
+                    if ((obstacleKind == 1))
                     {
                         timerCB = (nowTime + UnityEngine.Random.Range(0.7f, 1.3f));
                         // The block count equals the difficulty, and the row count grows past
                         // difficulty 5 and 12. Above 14 the count is instead random, from 12 to
                         // 15.
-                        int tempRandom2 = StaticVariables.difficulty;
-                        int tempRandomVar12 = 1;
+                        int blockCount = StaticVariables.difficulty;
+                        int rowCount = 1;
                         if ((StaticVariables.difficulty > 5))
                         {
-                            tempRandomVar12 = 2;
+                            rowCount = 2;
                         }
                         if ((StaticVariables.difficulty > 12))
                         {
-                            tempRandomVar12 = 3;
+                            rowCount = 3;
                         }
                         if ((StaticVariables.difficulty > 14))
                         {
-                            tempRandom2 = UnityEngine.Random.Range(12, 16);
+                            blockCount = UnityEngine.Random.Range(12, 16);
                         }
-                        CreateBarrier(tempRandom2, tempRandomVar12);
+                        CreateBarrier(blockCount, rowCount);
                     }
-                    if ((tempRandom == 2))
+                    if ((obstacleKind == 2))
                     {
                         timerCB = (nowTime + UnityEngine.Random.Range(0.7f, 1.3f));
                         CreateDynamicWaveBarrier(UnityEngine.Random.Range(2.0f, 3.5f), UnityEngine.Random.Range(2.0f, 5.0f));
                     }
-                    if ((tempRandom == 3))
+                    if ((obstacleKind == 3))
                     {
                         timerCB = (nowTime + UnityEngine.Random.Range(0.7f, 1.3f));
-                        int tempRandomVar3 = 0;
-                        float tempRandomVar21 = 0;
-                        float tempRandomVar22 = 0;
+                        int slideType = 0;
+                        float maxSpeed = 0;
+                        float minSpeed = 0;
                         // The thresholds are checked from high to low, so the lowest one that
                         // matches wins. Below 9 it is type 1, below 17 type 2, otherwise type 3.
                         // The same applies to the 1/4 upgrade to types 4..6. The min and max
                         // speeds are passed to Random.Range in that order.
                         if ((StaticVariables.difficulty < 25))
                         {
-                            tempRandomVar3 = 3;
-                            tempRandomVar22 = 4.0f;
-                            tempRandomVar21 = 5.5f;
+                            slideType = 3;
+                            minSpeed = 4.0f;
+                            maxSpeed = 5.5f;
                         }
                         if ((StaticVariables.difficulty < 17))
                         {
-                            tempRandomVar3 = 2;
-                            tempRandomVar22 = 2.0f;
-                            tempRandomVar21 = 3.5f;
+                            slideType = 2;
+                            minSpeed = 2.0f;
+                            maxSpeed = 3.5f;
                         }
                         if ((StaticVariables.difficulty < 9))
                         {
-                            tempRandomVar3 = 1;
-                            tempRandomVar22 = 1;
-                            tempRandomVar21 = 3.0f;
+                            slideType = 1;
+                            minSpeed = 1;
+                            maxSpeed = 3.0f;
                         }
                         if ((UnityEngine.Random.Range(1, 5) == 1))
                         {
                             if ((StaticVariables.difficulty < 25))
                             {
-                                tempRandomVar3 = 6;
-                                tempRandomVar22 = 3.0f;
-                                tempRandomVar21 = 5.0f;
+                                slideType = 6;
+                                minSpeed = 3.0f;
+                                maxSpeed = 5.0f;
                             }
                             if ((StaticVariables.difficulty < 17))
                             {
-                                tempRandomVar3 = 5;
-                                tempRandomVar22 = 2.0f;
-                                tempRandomVar21 = 3.0f;
+                                slideType = 5;
+                                minSpeed = 2.0f;
+                                maxSpeed = 3.0f;
                             }
                             if ((StaticVariables.difficulty < 9))
                             {
-                                tempRandomVar3 = 4;
-                                tempRandomVar22 = 1;
-                                tempRandomVar21 = 2.0f;
+                                slideType = 4;
+                                minSpeed = 1;
+                                maxSpeed = 2.0f;
                             }
                         }
-                        CreateDynamicSlideBarrier(UnityEngine.Random.Range(tempRandomVar22, tempRandomVar21), tempRandomVar3);
+                        CreateDynamicSlideBarrier(UnityEngine.Random.Range(minSpeed, maxSpeed), slideType);
                     }
-                    if ((tempRandom == 4))
+                    if ((obstacleKind == 4))
                     {
                         timerCB = (nowTime + UnityEngine.Random.Range(0.7f, 1.3f));
                         CreateLaserStand(UnityEngine.Random.Range(1.0f, 4.0f), UnityEngine.Random.Range(1, 4));
                     }
-                    if ((tempRandom == 5))
+                    if ((obstacleKind == 5))
                     {
                         timerCB = (nowTime + UnityEngine.Random.Range(0.7f, 1.3f));
                         CreateBlackHole();
@@ -281,16 +281,16 @@ public class GameController : UnityEngine.MonoBehaviour
                 // clamped to -3.5..3.5. Starting from 0.5, it always stays on half-integer lanes.
                 if ((!(timerISRand >= nowTime)))
                 {
-                    float tempRandomVarIS1 = 0;
+                    float laneStep = 0;
                     if ((UnityEngine.Random.Range(0, 2) == 0))
                     {
-                        tempRandomVarIS1 = -1;
+                        laneStep = -1;
                     }
                     else
                     {
-                        tempRandomVarIS1 = 1;
+                        laneStep = 1;
                     }
-                    vectorISBonus.x = (vectorISBonus.x + tempRandomVarIS1);
+                    vectorISBonus.x = (vectorISBonus.x + laneStep);
                     vectorISBonus.y = 0.5f;
                     if ((!(vectorISBonus.x >= -3.5f)))
                     {
@@ -307,20 +307,20 @@ public class GameController : UnityEngine.MonoBehaviour
                 if ((!(timerIS >= nowTime)))
                 {
                     timerIS = (nowTime + 0.5f);
-                    int tempRandomVar111 = 1;
+                    int bonusTier = 1;
                     if ((UnityEngine.Random.Range(1, 4) == 1))
                     {
-                        tempRandomVar111 = 2;
+                        bonusTier = 2;
                         if ((UnityEngine.Random.Range(1, 4) == 1))
                         {
-                            tempRandomVar111 = 3;
+                            bonusTier = 3;
                             if ((UnityEngine.Random.Range(1, 4) == 1))
                             {
-                                tempRandomVar111 = 4;
+                                bonusTier = 4;
                             }
                         }
                     }
-                    CreateBonusIncreaseScore(tempRandomVar111, vectorISBonus);
+                    CreateBonusIncreaseScore(bonusTier, vectorISBonus);
                 }
             }
             if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Space))
@@ -429,12 +429,12 @@ public class GameController : UnityEngine.MonoBehaviour
         tempGO.transform.parent = UnityEngine.GameObject.Find("Bone2").transform;
         tempGO.transform.localPosition = new UnityEngine.Vector3(20, 27.5f, 7);
         tempGO.transform.localEulerAngles = new UnityEngine.Vector3(90, 0, 0);
-        UpdateHologram tempPC1 = ((UpdateHologram)(tempGO.GetComponent("UpdateHologram")));
-        tempPC1.startTime = st;
-        tempPC1.stopPosition = sp;
-        tempPC1.sStartTime = sst;
-        tempPC1.Vec3 = new UnityEngine.Vector3(20, 27.5f, 7);
-        tempPC1.Vec3rot = new UnityEngine.Vector3(90, 0, 0);
+        UpdateHologram hologram = ((UpdateHologram)(tempGO.GetComponent("UpdateHologram")));
+        hologram.startTime = st;
+        hologram.stopPosition = sp;
+        hologram.sStartTime = sst;
+        hologram.Vec3 = new UnityEngine.Vector3(20, 27.5f, 7);
+        hologram.Vec3rot = new UnityEngine.Vector3(90, 0, 0);
         tempGO = UnityEngine.Object.Instantiate(this.Polygon, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity);
         tempGO.transform.localScale = new UnityEngine.Vector3(56, 14, 14);
         tempGO.GetComponent<UnityEngine.Renderer>().material = mat;
@@ -442,12 +442,12 @@ public class GameController : UnityEngine.MonoBehaviour
         tempGO.transform.parent = UnityEngine.GameObject.Find("Bone2").transform;
         tempGO.transform.localPosition = new UnityEngine.Vector3(20, 27.5f, 7);
         tempGO.transform.localEulerAngles = new UnityEngine.Vector3(-90, 0, 180);
-        tempPC1 = ((UpdateHologram)(tempGO.GetComponent("UpdateHologram")));
-        tempPC1.startTime = st;
-        tempPC1.stopPosition = sp;
-        tempPC1.sStartTime = sst;
-        tempPC1.Vec3 = new UnityEngine.Vector3(20, -27.5f, 7);
-        tempPC1.Vec3rot = new UnityEngine.Vector3(-90, 0, 180);
+        hologram = ((UpdateHologram)(tempGO.GetComponent("UpdateHologram")));
+        hologram.startTime = st;
+        hologram.stopPosition = sp;
+        hologram.sStartTime = sst;
+        hologram.Vec3 = new UnityEngine.Vector3(20, -27.5f, 7);
+        hologram.Vec3rot = new UnityEngine.Vector3(-90, 0, 180);
     }
     
     public virtual void CreateCongratulationsHologram(float st, float sp, float sst)
@@ -455,27 +455,27 @@ public class GameController : UnityEngine.MonoBehaviour
         UnityEngine.GameObject tempGO = UnityEngine.Object.Instantiate(this.holoCongPrefab, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity);
         tempGO.AddComponent<UpdateHologram>();
         tempGO.transform.parent = UnityEngine.GameObject.Find("Bone2").transform;
-        UpdateHologram tempPC1 = ((UpdateHologram)(tempGO.GetComponent("UpdateHologram")));
+        UpdateHologram hologram = ((UpdateHologram)(tempGO.GetComponent("UpdateHologram")));
         UnityEngine.TextMesh tempTM = null;
         // holoCongPrefab must have a TextMesh on its first grandchild (child 0 of child 0).
         tempTM = ((UnityEngine.TextMesh)(tempGO.transform.GetChild(0).GetChild(0).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
         tempTM.text = scoreMeter.ToString();
-        tempPC1.startTime = st;
-        tempPC1.stopPosition = sp;
-        tempPC1.sStartTime = sst;
-        tempPC1.Vec3 = new UnityEngine.Vector3(45, 27.5f, 7);
-        tempPC1.Vec3rot = new UnityEngine.Vector3(0, 90, 90);
+        hologram.startTime = st;
+        hologram.stopPosition = sp;
+        hologram.sStartTime = sst;
+        hologram.Vec3 = new UnityEngine.Vector3(45, 27.5f, 7);
+        hologram.Vec3rot = new UnityEngine.Vector3(0, 90, 90);
         tempGO = UnityEngine.Object.Instantiate(this.holoCongPrefab, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity);
         tempGO.AddComponent<UpdateHologram>();
         tempGO.transform.parent = UnityEngine.GameObject.Find("Bone2").transform;
-        tempPC1 = ((UpdateHologram)(tempGO.GetComponent("UpdateHologram")));
+        hologram = ((UpdateHologram)(tempGO.GetComponent("UpdateHologram")));
         tempTM = ((UnityEngine.TextMesh)(tempGO.transform.GetChild(0).GetChild(0).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
         tempTM.text = scoreMeter.ToString();
-        tempPC1.startTime = st;
-        tempPC1.stopPosition = sp;
-        tempPC1.sStartTime = sst;
-        tempPC1.Vec3 = new UnityEngine.Vector3(45, -27.5f, 7);
-        tempPC1.Vec3rot = new UnityEngine.Vector3(0, 270, 270);
+        hologram.startTime = st;
+        hologram.stopPosition = sp;
+        hologram.sStartTime = sst;
+        hologram.Vec3 = new UnityEngine.Vector3(45, -27.5f, 7);
+        hologram.Vec3rot = new UnityEngine.Vector3(0, 270, 270);
     }
     
     public virtual void CreateBonusIncreaseScore(int num, UnityEngine.Vector2 vec2)
@@ -491,26 +491,25 @@ public class GameController : UnityEngine.MonoBehaviour
         // num 1..4 maps to ids 5..8 and to materials worth 1, 2, 5 and 10. Any other num keeps the
         // prefab's default material.
         tempBC.gameItemId = (num + 4);
-        int tempSwitchVar = num;
-        if ((tempSwitchVar == 1))
+        if ((num == 1))
         {
             tempGO.GetComponent<UnityEngine.Renderer>().material = increaseScore1;
         }
         else
         {
-            if ((tempSwitchVar == 2))
+            if ((num == 2))
             {
                 tempGO.GetComponent<UnityEngine.Renderer>().material = increaseScore2;
             }
             else
             {
-                if ((tempSwitchVar == 3))
+                if ((num == 3))
                 {
                     tempGO.GetComponent<UnityEngine.Renderer>().material = increaseScore5;
                 }
                 else
                 {
-                    if ((tempSwitchVar == 4))
+                    if ((num == 4))
                     {
                         tempGO.GetComponent<UnityEngine.Renderer>().material = increaseScore10;
                     }
@@ -531,20 +530,19 @@ public class GameController : UnityEngine.MonoBehaviour
         BonusCollisions tempBC = ((BonusCollisions)(tempGO.GetComponent("BonusCollisions")));
         // Ids 1 and 2 are antibonuses and id 3 is the hammer. Other ids keep the default material.
         tempBC.gameItemId = id;
-        int tempSwitchVar = id;
-        if ((tempSwitchVar == 1))
+        if ((id == 1))
         {
             tempGO.GetComponent<UnityEngine.Renderer>().material = AntiBonusMaterial1;
         }
         else
         {
-            if ((tempSwitchVar == 2))
+            if ((id == 2))
             {
                 tempGO.GetComponent<UnityEngine.Renderer>().material = AntiBonusMaterial2;
             }
             else
             {
-                if ((tempSwitchVar == 3))
+                if ((id == 3))
                 {
                     tempGO.GetComponent<UnityEngine.Renderer>().material = BonusMaterialHammer;
                 }
@@ -578,8 +576,8 @@ public class GameController : UnityEngine.MonoBehaviour
         UnityEngine.GameObject tempGO = new UnityEngine.GameObject();
         tempGO.AddComponent<UpdateBlock>();
         PositionObject(tempGO, 15, new UnityEngine.Vector3(0, 0, 0));
-        int tempRandom2 = 0;
-        UnityScript.Lang.Array temparray = new UnityScript.Lang.Array();
+        int slot = 0;
+        UnityScript.Lang.Array slots = new UnityScript.Lang.Array();
         int range = 0;
         // Eight slots per row, with lines choosing one, two or three rows: 8, 16 or 24 slots.
         range = 8;
@@ -593,103 +591,103 @@ public class GameController : UnityEngine.MonoBehaviour
         }
         // Fills the first 'amount' slots with 1 (block) and the rest with 0. An amount of range or
         // more fills every slot, and zero or a negative amount leaves every slot empty.
-        for (tempRandom2 = 0; (tempRandom2 < range); tempRandom2 += 1)
+        for (slot = 0; (slot < range); slot += 1)
         {
-            if ((tempRandom2 < amount))
+            if ((slot < amount))
             {
-                temparray[tempRandom2] = 1;
+                slots[slot] = 1;
             }
             else
             {
-                temparray[tempRandom2] = 0;
+                slots[slot] = 0;
             }
         }
         // Makes range * 4 random pairwise swaps to shuffle the filled slots. With one row (range
         // 8) that is 32 swaps. A swap may pick the same index twice, which does nothing.
-        for (tempRandom2 = 0; (tempRandom2 < (range * 4)); tempRandom2 += 1)
+        for (slot = 0; (slot < (range * 4)); slot += 1)
         {
             int a = 0;
             int b = 0;
-            int tempRandvar = 0;
-            int tempRandvar2 = 0;
-            tempRandvar = UnityEngine.Random.Range(0, range);
-            tempRandvar2 = UnityEngine.Random.Range(0, range);
-            a = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(temparray[tempRandvar]);
-            b = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(temparray[tempRandvar2]);
-            temparray[tempRandvar] = b;
-            temparray[tempRandvar2] = a;
+            int indexA = 0;
+            int indexB = 0;
+            indexA = UnityEngine.Random.Range(0, range);
+            indexB = UnityEngine.Random.Range(0, range);
+            a = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(slots[indexA]);
+            b = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(slots[indexB]);
+            slots[indexA] = b;
+            slots[indexB] = a;
         }
-        for (tempRandom2 = 0; (tempRandom2 < range); tempRandom2 += 1)
+        for (slot = 0; (slot < range); slot += 1)
         {
-            if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(temparray[tempRandom2], 1))
+            if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(slots[slot], 1))
             {
                 cube = CreateCube(this.BlockMaterial);
                 cube.transform.parent = tempGO.transform;
-                cube.transform.localPosition = new UnityEngine.Vector3(0, (tempRandom2 - 3.5f), 0.5f);
-                if ((tempRandom2 > 7))
+                cube.transform.localPosition = new UnityEngine.Vector3(0, (slot - 3.5f), 0.5f);
+                if ((slot > 7))
                 {
                     // Index 8..15 is the second row: y = index - 11.5 and z = 1.5, so index 8
                     // lands at y -3.5, the same column as index 0 in the first row.
-                    cube.transform.localPosition = new UnityEngine.Vector3(0, (tempRandom2 - 11.5f), 1.5f);
+                    cube.transform.localPosition = new UnityEngine.Vector3(0, (slot - 11.5f), 1.5f);
                 }
-                if ((tempRandom2 > 15))
+                if ((slot > 15))
                 {
                     // Index 16..23 is the third row: y = index - 19.5 and z = 2.5, so index 23
                     // lands at y 3.5. This check runs after the second-row one, so the third row
                     // always wins for indexes above 15.
-                    cube.transform.localPosition = new UnityEngine.Vector3(0, (tempRandom2 - 19.5f), 2.5f);
+                    cube.transform.localPosition = new UnityEngine.Vector3(0, (slot - 19.5f), 2.5f);
                 }
             }
             // Row edges (0, 7, 8, 15, 16, 23) are skipped so that the neighbour checks at index -
             // 1 and index + 1 never cross into another row or step outside the array.
-            if (((((Boo.Lang.Runtime.RuntimeServices.EqualityOperator(temparray[tempRandom2], 0) && (tempRandom2 != 0)) && (tempRandom2 != 7)) && (tempRandom2 != 8)) && ((tempRandom2 != 15) && (tempRandom2 != 16) && (tempRandom2 != 23))))
+            if (((((Boo.Lang.Runtime.RuntimeServices.EqualityOperator(slots[slot], 0) && (slot != 0)) && (slot != 7)) && (slot != 8)) && ((slot != 15) && (slot != 16) && (slot != 23))))
             {
                 // A bonus or antibonus is placed only in a single empty slot with blocks on both
                 // sides of it in the same row.
-                if (((Boo.Lang.Runtime.RuntimeServices.EqualityOperator(temparray[(tempRandom2 - 1)], 1) && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(temparray[(tempRandom2 + 1)], 1))))
+                if (((Boo.Lang.Runtime.RuntimeServices.EqualityOperator(slots[(slot - 1)], 1) && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(slots[(slot + 1)], 1))))
                 {
-                    int tempRandomvar3 = UnityEngine.Random.Range(1, 6);
-                    if ((tempRandomvar3 == 1))
+                    int pickupRoll = UnityEngine.Random.Range(1, 6);
+                    if ((pickupRoll == 1))
                     {
-                        int tempRandvar4 = 1;
+                        int bonusTier = 1;
                         if ((UnityEngine.Random.Range(1, 4) == 1))
                         {
-                            tempRandvar4 = 2;
+                            bonusTier = 2;
                             if ((UnityEngine.Random.Range(1, 3) == 1))
                             {
-                                tempRandvar4 = 3;
+                                bonusTier = 3;
                                 if ((UnityEngine.Random.Range(1, 4) == 1))
                                 {
-                                    tempRandvar4 = 4;
+                                    bonusTier = 4;
                                 }
                             }
                         }
-                        if ((((tempRandom2 > -1) && (tempRandom2 < 8))))
+                        if ((((slot > -1) && (slot < 8))))
                         {
-                            CreateBonusIncreaseScore(tempRandvar4, new UnityEngine.Vector2((tempRandom2 - 3.5f), 0.5f));
+                            CreateBonusIncreaseScore(bonusTier, new UnityEngine.Vector2((slot - 3.5f), 0.5f));
                         }
-                        if ((((tempRandom2 > 7) && (tempRandom2 < 16))))
+                        if ((((slot > 7) && (slot < 16))))
                         {
-                            CreateBonusIncreaseScore(1, new UnityEngine.Vector2((tempRandom2 - 11.5f), 1.5f));
+                            CreateBonusIncreaseScore(1, new UnityEngine.Vector2((slot - 11.5f), 1.5f));
                         }
-                        if ((((tempRandom2 > 15) && (tempRandom2 < 24))))
+                        if ((((slot > 15) && (slot < 24))))
                         {
-                            CreateBonusIncreaseScore(1, new UnityEngine.Vector2((tempRandom2 - 19.5f), 2.5f));
+                            CreateBonusIncreaseScore(1, new UnityEngine.Vector2((slot - 19.5f), 2.5f));
                         }
                     }
-                    if (((tempRandomvar3 == 2) && (UnityEngine.Random.Range(1, 4) == 1)))
+                    if (((pickupRoll == 2) && (UnityEngine.Random.Range(1, 4) == 1)))
                     {
-                        if ((((tempRandom2 > -1) && (tempRandom2 < 8))))
+                        if ((((slot > -1) && (slot < 8))))
                         {
-                            CreateAntibonus(UnityEngine.Random.Range(1, 4), new UnityEngine.Vector2((tempRandom2 - 3.5f), 0.5f));
+                            CreateAntibonus(UnityEngine.Random.Range(1, 4), new UnityEngine.Vector2((slot - 3.5f), 0.5f));
                         }
-                        if ((((tempRandom2 > 7) && (tempRandom2 < 16))))
+                        if ((((slot > 7) && (slot < 16))))
                         {
-                            CreateAntibonus(UnityEngine.Random.Range(1, 4), new UnityEngine.Vector2((tempRandom2 - 11.5f), 1.5f));
+                            CreateAntibonus(UnityEngine.Random.Range(1, 4), new UnityEngine.Vector2((slot - 11.5f), 1.5f));
                         }
-                        if ((((tempRandom2 > 15) && (tempRandom2 < 24))))
+                        if ((((slot > 15) && (slot < 24))))
                         {
-                            CreateAntibonus(UnityEngine.Random.Range(1, 4), new UnityEngine.Vector2((tempRandom2 - 19.5f), 2.5f));
+                            CreateAntibonus(UnityEngine.Random.Range(1, 4), new UnityEngine.Vector2((slot - 19.5f), 2.5f));
                         }
                     }
                 }
@@ -701,18 +699,18 @@ public class GameController : UnityEngine.MonoBehaviour
     {
         UnityEngine.GameObject tempGO = new UnityEngine.GameObject();
         tempGO.AddComponent<UpdateBlock>();
-        DynamicWaveBarrierElement tempPC;
+        DynamicWaveBarrierElement element;
         PositionObject(tempGO, 15, new UnityEngine.Vector3(0, 0, 0));
         int i = 0;
         for (i = 0; (i < 8); i += 1)
         {
             this.cube = CreateCube(this.BlockMaterial);
             cube.AddComponent<DynamicWaveBarrierElement>();
-            tempPC = ((DynamicWaveBarrierElement)(cube.GetComponent("DynamicWaveBarrierElement")));
+            element = ((DynamicWaveBarrierElement)(cube.GetComponent("DynamicWaveBarrierElement")));
             // The phase offset grows with the lane, so the eight cubes move as a wave. For
             // example, with offsetf 2 lane 7 gets offset 14.
-            tempPC.offset = (i * offsetf);
-            tempPC.factor = factor;
+            element.offset = (i * offsetf);
+            element.factor = factor;
             cube.transform.parent = tempGO.transform;
             cube.transform.localPosition = new UnityEngine.Vector3(0, (i - 3.5f), 0.5f);
         }
@@ -722,7 +720,7 @@ public class GameController : UnityEngine.MonoBehaviour
     {
         UnityEngine.GameObject tempGO = new UnityEngine.GameObject();
         tempGO.AddComponent<UpdateBlock>();
-        DynamicSlideBarrierElement tempPC;
+        DynamicSlideBarrierElement element;
         PositionObject(tempGO, 15, new UnityEngine.Vector3(0, 0, 0));
         int i = 0;
         // Type sets how many cubes there are (1..6). Cubes 0..2 take side 0 and z 0.5..2.5. Cubes
@@ -732,35 +730,33 @@ public class GameController : UnityEngine.MonoBehaviour
             float z = (i + 0.5f);
             this.cube = CreateCube(this.BlockMaterial);
             cube.AddComponent<DynamicSlideBarrierElement>();
-            tempPC = ((DynamicSlideBarrierElement)(cube.GetComponent("DynamicSlideBarrierElement")));
-            tempPC.factor = factor;
-            tempPC.type = type;
+            element = ((DynamicSlideBarrierElement)(cube.GetComponent("DynamicSlideBarrierElement")));
+            element.factor = factor;
+            element.type = type;
             // For types 4..6, every cube index 0..5 matches one of these pairs, so each cube in
             // those types gets doubleSlide.
             if ((type > 3))
             {
                 if ((((i == 0) || (i == 3))))
                 {
-                    tempPC.doubleSlide = true;
+                    element.doubleSlide = true;
                 }
                 if ((((i == 1) || (i == 4))))
                 {
-                    tempPC.doubleSlide = true;
+                    element.doubleSlide = true;
                 }
                 if ((((i == 2) || (i == 5))))
                 {
-                    tempPC.doubleSlide = true;
+                    element.doubleSlide = true;
                 }
             }
-            int tempSwitchVar0 = i;
-            if ((((tempSwitchVar0 == 0) || (tempSwitchVar0 == 1)) || (tempSwitchVar0 == 2)))
+            if ((((i == 0) || (i == 1)) || (i == 2)))
             {
-                tempPC.side = 0;
+                element.side = 0;
             }
-            int tempSwitchVar1 = i;
-            if ((((tempSwitchVar1 == 3) || (tempSwitchVar1 == 4)) || (tempSwitchVar1 == 5)))
+            if ((((i == 3) || (i == 4)) || (i == 5)))
             {
-                tempPC.side = 1;
+                element.side = 1;
             }
             cube.transform.parent = tempGO.transform;
             if ((i > 2))
@@ -857,9 +853,8 @@ public class HCPointsPlanePos : UnityEngine.MonoBehaviour
         {
             posX = ((go.GetComponent<UnityEngine.Renderer>().bounds.size.z / 2f) + 10.5f);
         }
-        float tempVarPos = posX;
         UnityEngine.Vector3 tempVec = this.transform.localPosition;
-        tempVec.x = tempVarPos;
+        tempVec.x = posX;
         this.transform.localPosition = tempVec;
     }
 }

@@ -66,10 +66,10 @@ public class RotateTrackSecond : MonoBehaviour {
 			finalSkyRotation.eulerAngles = finalSkyAngles;
 			sky.transform.rotation = finalSkyRotation;
 
-			var cBd = mainCont.GetComponent("CreateBuildings") as CreateBuildings;
+			var createBuildings = mainCont.GetComponent("CreateBuildings") as CreateBuildings;
 			// Building spawning starts again only after the track is straight.
-			cBd.flag = 0;	//Если переход закончен - включаем появление зданий
-			cBd.distBeforeRT = UnityEngine.Random. Range(30000, 150000);
+			createBuildings.flag = 0;	//Если переход закончен - включаем появление зданий
+			createBuildings.distBeforeRT = UnityEngine.Random. Range(30000, 150000);
 			Destroy(this);
 				}
 			}
